@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace SylaLio
+{
+    public class SingletonCoroutineHandler : Singleton<SingletonCoroutineHandler>
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+[RequireComponent(typeof(TileMover))]
+public class TilePickable : MonoBehaviour
+{
+    public Vector3 localOffset;
+}

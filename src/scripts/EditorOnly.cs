@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace SylaLio
+{
+	public class EditorOnly : MoreBehaviour
+	{
+		private void Awake()
+		{
+			#if UNITY_EDITOR
+			#else
+			Destroy (gameObject);
+			#endif
+		}
+	}
+}

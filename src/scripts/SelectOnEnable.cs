@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace SylaLio
+{
+    public class SelectOnEnable : MoreBehaviour
+    {
+        public GameObject toSelect;
+
+        void OnEnable()
+        {
+           EventSystem.current.SetSelectedGameObject(toSelect);
+
+        }
+
+
+
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+namespace SylaLio
+{
+    public class SinScale : MonoBehaviour
+    {
+        public float t = 1f;
+        public float a = 1f;
+        public float posAffectScale = 1f;
+
+        public bool _x,_y,_z;
+        public bool _xPosAffect,_yPosAffect,_zPosAffect;
+        private Vector3 origin;
+
+        // Start is called before the first frame update
+        void Start()
+        {
+            origin = transform.localScale;
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+            float _size = maths.pSin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
+
+            this.transform.localScale = new Vector3(
+                _x ? origin.x + a * Mathf.Sin(Time.time * t + _size) : transform.localScale.x,
+                _y ? origin.y + a * Mathf.Sin(Time.time * t + _size) : transform.localScale.y,
+                _z ? origin.z + a * Mathf.Sin(Time.time * t + _size) : transform.localScale.z
+            );
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+
+namespace SylaLio
+{
+    public class SinWave : MonoBehaviour
+    {
+        public float t = 1f;
+        public float a = 1f;
+        public bool isAffectedByWorldPos = true;
+        [Range(0f, 2f)]
+        public float posAffectScale = 1f;
+
+        public bool _x,_y,_z;
+        public bool _xPosAffect,_yPosAffect,_zPosAffect;
+        private Vector3 origin;
+
+        // Start is called before the first frame update
+        void Start()
+        {
+            origin = transform.localPosition;
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+            float _size = 0f;
+            if (!isAffectedByWorldPos)
+                _size = ((_xPosAffect ? origin.x : 0f) + (_yPosAffect ? origin.y : 0f) + (_zPosAffect ? origin.z : 0f)) * posAffectScale;
+            else
+                _size = ((_xPosAffect ? transform.parent.TransformPoint(origin).x : 0f) + (_yPosAffect ? transform.parent.TransformPoint(origin).y : 0f) + (_zPosAffect ? transform.parent.TransformPoint(origin).z : 0f)) * posAffectScale;
+
+            this.transform.localPosition = new Vector3(
+                _x ? origin.x + a * Mathf.Sin(Time.time * t + _size) : transform.localPosition.x,
+                _y ? origin.y + a * Mathf.Sin(Time.time * t + _size) : transform.localPosition.y,
+                _z ? origin.z + a * Mathf.Sin(Time.time * t + _size) : transform.localPosition.z
+            );
+        }
+    }
+}
