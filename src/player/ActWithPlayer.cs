@@ -1,3 +1,4 @@
+using SylaLio;
 using UnityEngine;
 
 

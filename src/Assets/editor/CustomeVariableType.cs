@@ -17,7 +17,7 @@ namespace SylaLio
         //     specified function.
         public Button() { parameters = null; }
         public Button( string name ) { this.name = name; parameters = null; }
-        public Button( object[] parameters ) { this.parameters = parameters; }
+        public Button( params object[] parameters ) { this.parameters = parameters; }
         public Button( string name , object[] parameters ) { this.name = name; this.parameters = parameters; }
     }
 
@@ -33,7 +33,7 @@ namespace SylaLio
         public PlayButton() { parameters = null; }
         public PlayButton( string name ) { this.name = name; parameters = null; }
         public PlayButton( object[] parameters ) { this.parameters = parameters; }
-        public PlayButton( string name , object[] parameters ) { this.name = name; this.parameters = parameters; }
+        public PlayButton( string name , params object[] parameters ) { this.name = name; this.parameters = parameters; }
     }
 
     public class Layer: PropertyAttribute

@@ -79,7 +79,7 @@ namespace SylaLio {
 			activesTiles.Remove(this);
 		}
 		
-		public bool TryGetTileDir(int angle, out Tile t, bool checkUsed, bool checkStored){
+		public bool TryGetTileDir(int angle, out Tile t, bool checkUsed=false, bool checkStored=false){
 			if(adjacents==null || adjacents.Length==0){
 				t=null;
 				return false;

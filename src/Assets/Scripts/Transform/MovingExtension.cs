@@ -15,7 +15,8 @@ namespace SylaLio.TimeExtension
             if (!t)
                 return true;
             float amt = EaserExtension.Ease(((Time.time) - fromTime) / (targetTime - (fromTime)), EaseType.InOut, EaseFunc.Quart);
-            t.SetPositionAndRotation(
+            if (isLocal) { t.localPosition = Vector3.Lerp(oposition, position, amt); t.localRotation = Quaternion.Slerp(orotation, rotation, amt); }
+            else t.SetPositionAndRotation(
                 Vector3.Lerp(oposition, position, amt),
                 Quaternion.Slerp(orotation, rotation, amt)
             );
@@ -68,7 +69,8 @@ namespace SylaLio.TimeExtension
             if (!t)
                 return true;
             float amt = EaserExtension.Ease(((Time.time) - fromTime) / (targetTime - (fromTime)), EaseType.InOut, EaseFunc.Quart);
-            t.SetPositionAndRotation(
+            if (isLocal) { t.localPosition = Vector3.Lerp(oposition, position, amt); t.localRotation = Quaternion.Slerp(orotation, rotation, amt); }
+            else t.SetPositionAndRotation(
                 Vector3.Lerp(oposition, position, amt),
                 Quaternion.Slerp(orotation, rotation, amt)
             );

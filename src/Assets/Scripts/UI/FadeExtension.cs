@@ -24,7 +24,7 @@ namespace SylaLio.Fade
             bool alphaOnly = false
         )
         {
-            this.t = -delay;
+            this.t = -delay / time;
             this.materials = r.materials;
             this.startColors = startFill;
             this.endColors = endFill;
@@ -55,7 +55,7 @@ namespace SylaLio.Fade
             bool alphaOnly = false
         )
         {
-            this.t = -delay;
+            this.t = -delay / time;
             this.startColor = startFill;
             this.endColor = endFill;
             this.time = time;
@@ -83,7 +83,7 @@ namespace SylaLio.Fade
             bool ignoreTimeScale
         )
         {
-            this.t = -delay;
+            this.t = -delay / time;
             this.startFill = startFill;
             this.endFill = endFill;
             this.time = time;

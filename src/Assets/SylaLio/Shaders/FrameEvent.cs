@@ -1,0 +1,4 @@
+namespace SylaLio
+{
+    public delegate void FrameEvent();
+}

@@ -1,0 +1,5 @@
+public enum AxisPlane
+{
+    xy,
+    xz
+}

@@ -1,0 +1,3 @@
+using SylaLio;
+
+public delegate void OnPlayerAction(Player player, Tile tile);

@@ -1,0 +1,7 @@
+namespace SylaLio {
+	public enum DirectionAxis{
+		x,
+		y,
+		z
+	}
+}

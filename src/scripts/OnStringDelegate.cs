@@ -1,0 +1,4 @@
+namespace SylaLio
+{
+    public delegate void OnStringDelegate(string message);
+}

@@ -1,0 +1,12 @@
+namespace SylaLio
+{
+    public enum LineSmoothType
+    {
+        Smooth,
+        SmoothNormalized,
+        SmoothNormalizedEqual,
+        SmoothRelativeLast,
+        SmoothAnchored,
+        SmoothDirectionnal
+    }
+}
