@@ -21,7 +21,7 @@ namespace SylaLio
         // Update is called once per frame
         void Update()
         {
-            float _size = maths.pSin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
+            float _size = ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale;
 
             this.transform.localScale = new Vector3(
                 _x ? origin.x + a * Mathf.Sin(Time.time * t + _size) : transform.localScale.x,
