@@ -43,8 +43,8 @@ namespace SylaLio
         {
             get
             {
-                return this.ToLocalPoint(this.target.position).magnitude > this.minRange &&
-                        this.ToLocalPoint(this.target.position).magnitude < this.maxRange;
+                return (this.ToLocalPoint(this.target.position) - this.transform.localPosition).magnitude > this.minRange &&
+                        (this.ToLocalPoint(this.target.position) - this.transform.localPosition).magnitude < this.maxRange;
             }
         }
         void LateUpdate()

@@ -21,7 +21,7 @@ namespace SylaLio
                 if (ff != value)
                 {
                     Unreg(ff);
-                    Reg(value);
+                    if (isActiveAndEnabled) Reg(value);
                     ff = value;
                 }
             }

@@ -8,7 +8,7 @@ namespace SylaLio
     {
         public static int FindRandomInt(List<int> used, int min, int max, bool checkAll = true)
         {
-            if (used.Count >= max)
+            if (used.Count >= max - min)
             {
                 Debug.LogError("FindRandomInt : all allowed slots are used, return 0");
                 return 0;

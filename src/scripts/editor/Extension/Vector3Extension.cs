@@ -664,8 +664,7 @@ namespace SylaLio
         /// precise gap on all the 3 dimension
         /// </summary>
         public static Vector3 EulerGap( this Vector3 v , Vector3 t ) {
-            utils.EulersGap(v , t);
-            return v;
+            return utils.EulersGap(v , t);
         }
 
 
@@ -673,8 +672,7 @@ namespace SylaLio
         /// precise gap on all the 2 dimension
         /// </summary>
         public static Vector2 EulerGap( this Vector2 v , Vector2 t ) {
-            utils.EulersGap(v , t);
-            return v;
+            return utils.EulersGap(v , t);
         }
 
         /// <summary>
