@@ -82,7 +82,7 @@ namespace SylaLio {
                 return;
             }
             else
-            if (animate && ts < spacing && spacing > 0)
+            if (animate && ts < 1 && spacing > 0)
             {
                 ts = Mathf.Clamp01(ts + Time.deltaTime / spacing);
                 return;

@@ -47,7 +47,7 @@ namespace SylaLio
             if (renderer)
                 v0 = renderer.materials[0].GetFloat(materialValueName);
             if (sharedRenderer)
-                v0 = sharedRenderer.materials[0].GetFloat(materialValueName);
+                v0 = sharedRenderer.sharedMaterials[0].GetFloat(materialValueName);
 
             if (v0 <= tMin || v0 >= tMax)
                 v0 = reversed ? tMax : tMin;

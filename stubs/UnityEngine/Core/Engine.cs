@@ -23,7 +23,8 @@ namespace UnityEngine
 			foreach (var b in Behaviours()) if (!b.started && b.isActiveAndEnabled) Start(b);
 			Send("FixedUpdate", false);
 			Send("Update", true);
-			foreach (var c in coroutines.ToArray()) if (!c.done) c.Resume();
+			// A coroutine started in this frame has run to its first yield already: it goes on next frame.
+			foreach (var c in coroutines.ToArray()) if (!c.done && c.startFrame != Time.frameCount) c.Resume();
 			coroutines.RemoveAll(c => c.done);
 			Send("LateUpdate", false);
 			RenderHooks.Render();
@@ -121,6 +122,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator root;
 		internal bool done;
+		internal readonly int startFrame = Time.frameCount;
 		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		float waitUntil = float.MinValue;
 		Coroutine waitFor;

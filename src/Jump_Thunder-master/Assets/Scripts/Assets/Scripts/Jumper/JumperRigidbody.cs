@@ -30,7 +30,7 @@ public class JumperRigidbody : MonoBehaviour
     protected bool HandleDir()
     {
         Time.timeScale = Mathf.Lerp(Time.timeScale, Input.GetMouseButton(0) ? 0.02f : 1f, Time.unscaledDeltaTime * timeScaleLerp);
-        if (Input.GetMouseButton(0))
+        if (Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0))
         {
             direction = sensivity * (Camera.main.ScreenToWorldPoint(Input.mousePosition) - clickPos);
             return true;
