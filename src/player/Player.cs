@@ -10,7 +10,7 @@ public class Player : TileMover
 
     public static OnPlayerAction onPlayerAct;
 
-    protected ITween currentTween;
+    protected ITween currentTween => moving;
 
     [SerializeField] private bool canGoThroughOtherPlayers = true;
     [SerializeField] private bool checkForPathCollision;
@@ -53,6 +53,7 @@ public class Player : TileMover
     [PlayButton("Move left", Way.left)]
     public void TryMoveDebug(Way way)
     {
+        poses = null;
         TryMoveDir(way.Angle());
     }
 
@@ -123,7 +124,7 @@ public class Player : TileMover
 
                 if (plane.Raycast(ray, out float distance))
                 {
-                    Tile t = Tile.GetTileAt(ray.GetPoint(distance));
+                    Tile t = Tile.GetTileAt(ray.GetPoint(distance), false);
 
                     if(t==null)
                         return;
@@ -162,6 +163,8 @@ public class Player : TileMover
                             else
                                 AttackTo(t, ennemisInRange[t]);
                         }
+                        else if (interactableMovers.ContainsKey(t))
+                            Take(interactableMovers[t].Key);
                     }
 
                 }
@@ -203,6 +206,7 @@ public class Player : TileMover
 
     public virtual void AttackTo(Tile t, TileTarget tarPath)
     {
+        poses = null;
         TransitionTo(t, () =>
         {
             onto = GetTileOn();
@@ -245,6 +249,7 @@ public class Player : TileMover
     {
         Debug.Log("picking : " + pickable.name, pickable.gameObject);
         pickedObject = pickable;
+        pickable.GetComponent<TileMover>().enabled = false;
         pickable.transform.parent = transform;
         pickable.transform.localPosition = pickable.localOffset + pickOffset;
     }
@@ -289,7 +294,7 @@ public class Player : TileMover
                 {
                     for (float i = 0; i < 360; i += 90)
                     {
-                        if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.move, out mover)) && mover)
+                        if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.move, out mover, false)) && mover)
                         {
                             TileTarget targ = mover.gameObject.GetComponent<TileTarget>();
                             if (targ && !ennemisInRange.ContainsKey(t))
@@ -301,7 +306,7 @@ public class Player : TileMover
                         }
                         if (move.allowMirror)
                         {
-                            if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.mirror, out mover)) && mover)
+                            if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.mirror, out mover, false)) && mover)
                             {
                                 Debug.Log("has mover");
 
@@ -317,7 +322,7 @@ public class Player : TileMover
                 }
                 else
                 {
-                    if ((t = Tile.GetTileAt(transform.position + (Vector3)move.move, out mover)) && mover)
+                    if ((t = Tile.GetTileAt(transform.position + (Vector3)move.move, out mover, false)) && mover)
                     {
                         Debug.Log("has mover");
     
@@ -330,7 +335,7 @@ public class Player : TileMover
                     }
                     if (move.allowMirror)
                     {
-                        if ((t = Tile.GetTileAt(transform.position + (Vector3)move.mirror, out mover)) && mover)
+                        if ((t = Tile.GetTileAt(transform.position + (Vector3)move.mirror, out mover, false)) && mover)
                         {
                             Debug.Log("has mover");
     
@@ -354,7 +359,7 @@ public class Player : TileMover
                 {
                     for (float i = 0; i < 360; i += 90)
                     {
-                        if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.move, out mover)) && mover)
+                        if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.move, out mover, false)) && mover)
                         {
                             TileTarget targ = mover.gameObject.GetComponent<TileTarget>();
                             if (targ && !ennemisInRange.ContainsKey(t))
@@ -366,7 +371,7 @@ public class Player : TileMover
                         }
                         if (move.allowMirror)
                         {
-                            if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.mirror, out mover)) && mover)
+                            if ((t = Tile.GetTileAt(transform.position + Quaternion.Euler(0, is2D ? 0 : i, is2D ? i : 0) * (Vector3)move.mirror, out mover, false)) && mover)
                             {
                                 Debug.Log("has mover");
 
@@ -382,7 +387,7 @@ public class Player : TileMover
                 }
                 else
                 {
-                    if ((t = Tile.GetTileAt(transform.position + (Vector3)move.move, out mover)) && mover)
+                    if ((t = Tile.GetTileAt(transform.position + (Vector3)move.move, out mover, false)) && mover)
                     {
                         Debug.Log("has mover");
     
@@ -395,7 +400,7 @@ public class Player : TileMover
                     }
                     if (move.allowMirror)
                     {
-                        if ((t = Tile.GetTileAt(transform.position + (Vector3)move.mirror, out mover)) && mover)
+                        if ((t = Tile.GetTileAt(transform.position + (Vector3)move.mirror, out mover, false)) && mover)
                         {
                             Debug.Log("has mover");
     
@@ -419,18 +424,18 @@ public class Player : TileMover
     {
         foreach (var move in moves)
         {
-            if (move.allowMirror)
+            foreach (bool mirror in move.allowMirror ? new[] { false, true } : new[] { false })
             {
                 if (move.allowRotation)
                 {
                     for (int i = 0; i < 4; i++)
                     {
-                        CheckCPath(move, i, true);
+                        CheckCPath(move, i, mirror);
                     }
                 }
                 else
                 {
-                    CheckCPath(move, 0, true);
+                    CheckCPath(move, 0, mirror);
                 }
             }
         }

@@ -71,6 +71,8 @@ namespace UnityEngine
 			var map = new Dictionary<object, object>();
 			GameObject clone = source.CloneTree(map);
 			clone.name = source.name + "(Clone)";
+			foreach (var pair in map)
+				if (pair.Key is Component c) Serializer.CopyFields(c, (Component)pair.Value, map);
 			Transform tr = clone.transform;
 			if (stays && parent != null)
 			{
@@ -81,8 +83,6 @@ namespace UnityEngine
 			else if (parent != null) tr.SetParent(parent, false);
 			if (position.HasValue) tr.position = position.Value;
 			if (rotation.HasValue) tr.rotation = rotation.Value;
-			foreach (var pair in map)
-				if (pair.Key is Component c) Serializer.CopyFields(c, (Component)pair.Value, map);
 			clone.m_Active = source.activeSelf;
 			clone.WakeTree();
 			return original is GameObject ? clone : (Object)map[original];
