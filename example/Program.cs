@@ -77,7 +77,7 @@ public static class Program
 		}
 	}
 
-	static T Character<T>(string name, int x, int z) where T : TileMover
+	public static T Character<T>(string name, int x, int z) where T : TileMover
 	{
 		var go = new GameObject(name);
 		go.transform.position = new Vector3(x, 0, z);
@@ -85,7 +85,7 @@ public static class Program
 		return go.AddComponent<T>();
 	}
 
-	static ScriptableMove Move(bool rotate, bool mirror, params Way[] path)
+	public static ScriptableMove Move(bool rotate, bool mirror, params Way[] path)
 	{
 		var move = ScriptableObject.CreateInstance<ScriptableMove>();
 		move.movements = path;

@@ -36,23 +36,8 @@ public class GameTests : Scene
 	static void Is(Color want, Color got) => Assert.True(want == got, $"want {want}, got {got}");
 	static void Near(Vector3 want, Vector3 got) => Assert.True(Vector3.Distance(want, got) < 0.001f, $"want {want}, got {got}");
 
-	static T Mover<T>(int x, int z) where T : TileMover
-	{
-		var go = new GameObject(typeof(T).Name);
-		go.transform.position = new Vector3(x, 0, z);
-		go.AddComponent<CharacterHealth>();
-		return go.AddComponent<T>();
-	}
-
-	static ScriptableMove Move(bool rotate, bool mirror, params Way[] path)
-	{
-		var move = ScriptableObject.CreateInstance<ScriptableMove>();
-		move.movements = path;
-		move.allowRotation = rotate;
-		move.allowMirror = mirror;
-		move.move = new Vector3Int(0, 0, 1);
-		return move;
-	}
+	static T Mover<T>(int x, int z) where T : TileMover => Program.Character<T>(typeof(T).Name, x, z);
+	static ScriptableMove Move(bool rotate, bool mirror, params Way[] path) => Program.Move(rotate, mirror, path);
 
 	// A player whose attack reaches its four neighbours.
 	static Player NewPlayer(int x, int z, params ScriptableMove[] moves)
