@@ -5,15 +5,8 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		int m_Samples, m_Channels, m_Frequency;
-
-		public int samples => m_Samples;
-		public int channels => m_Channels;
-		public int frequency => m_Frequency;
-		public float length => m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f;
-
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-			=> new AudioClip { name = name, m_Samples = lengthSamples, m_Channels = channels, m_Frequency = frequency };
+			=> new AudioClip { name = name };
 	}
 
 	// Play marks the source as playing until Stop (or until it is disabled); nothing is heard.
@@ -36,7 +29,6 @@ namespace UnityEngine
 	public class AudioReverbFilter : Behaviour
 	{
 		public float dryLevel { get; set; }
-		public float room { get; set; } = -1000f;
 		public float roomHF { get; set; } = -100f;
 		public float roomLF { get; set; }
 	}

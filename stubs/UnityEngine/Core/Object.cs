@@ -52,10 +52,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, false, position, rotation);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, false, position, rotation);
 
 		static Object Clone(Object original, Transform parent, bool stays, Vector3? position, Quaternion? rotation)
@@ -111,7 +107,6 @@ namespace UnityEngine
 		GameObject(string name, bool bare) { this.name = name; all.Add(this); }
 
 		public Transform transform => m_Transform;
-		public GameObject gameObject => this;
 		public bool activeSelf => m_Active;
 		public bool activeInHierarchy => !destroyed && m_Active && (m_Transform == null || m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
 		public bool CompareTag(string t) => tag == t;
@@ -120,8 +115,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (t != null && GetComponent(t) == null) AddComponent(t);
+				if (req.m_Type0 != null && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
 			Serializer.FillDefaults(c);
@@ -141,12 +135,6 @@ namespace UnityEngine
 			if (includeInactive || activeInHierarchy) list.AddRange(GetComponents<T>());
 			foreach (Transform child in transform) list.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
 			return list.ToArray();
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-				if (t.gameObject.GetComponent<T>() is T found && found != null) return found;
-			return default;
 		}
 
 		public void SetActive(bool value)
@@ -229,9 +217,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError($"SendMessage {methodName} has no receiver!");
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
-		public static GameObject Find(string name) => all.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 	}
 
 	public class Component : Object
@@ -239,19 +224,13 @@ namespace UnityEngine
 		internal GameObject m_GameObject;
 		public GameObject gameObject => m_GameObject;
 		public Transform transform => m_GameObject?.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag { set => gameObject.tag = value; }
 		internal override string GetName() => m_GameObject != null ? m_GameObject.name : base.GetName();
 		internal override void SetName(string value) { if (m_GameObject != null) m_GameObject.name = value; else base.SetName(value); }
-		public bool CompareTag(string t) => gameObject.tag == t;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
-		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(methodName, value, options);
 		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, null, options);
 
 		internal bool awoken;
@@ -306,10 +285,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => Coroutine.NameOf(c.root) == methodName);
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this);
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class ScriptableObject : Object

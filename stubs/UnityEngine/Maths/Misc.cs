@@ -2,7 +2,6 @@
 // Space, Plane, Ray, LayerMask, Keyframe and AnimationCurve.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine
@@ -21,18 +20,10 @@ namespace UnityEngine
             m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
 
-        public Plane(Vector3 inNormal, float d)
-        {
-            m_Normal = inNormal.normalized;
-            m_Distance = d;
-        }
-
-        public Vector3 normal { get => m_Normal; set => m_Normal = value; }
-        public float distance { get => m_Distance; set => m_Distance = value; }
+        public Vector3 normal { get => m_Normal; }
 
         public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance;
         public Vector3 ClosestPointOnPlane(Vector3 point) => point - m_Normal * GetDistanceToPoint(point);
-        public bool GetSide(Vector3 point) => GetDistanceToPoint(point) > 0f;
 
         // enter is the distance along the ray to the plane; false when the ray is parallel to it or points away.
         public bool Raycast(Ray ray, out float enter)
@@ -43,9 +34,6 @@ namespace UnityEngine
             enter = ndot / vdot;
             return enter > 0f;
         }
-
-        public override string ToString()
-            => string.Format(CultureInfo.InvariantCulture, "(normal:{0}, distance:{1:F2})", m_Normal, m_Distance);
     }
 
     public struct Ray
@@ -54,12 +42,10 @@ namespace UnityEngine
 
         public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
 
-        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
-        public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
+        public Vector3 origin { get => m_Origin; }
+        public Vector3 direction { get => m_Direction; }
 
         public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
-
-        public override string ToString() => string.Format("Origin: {0}, Dir: {1}", m_Origin, m_Direction);
     }
 
     [Serializable]
@@ -67,7 +53,7 @@ namespace UnityEngine
     {
         int m_Mask;
 
-        public int value { get => m_Mask; set => m_Mask = value; }
+        public int value { get => m_Mask; }
 
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
         public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
@@ -84,10 +70,10 @@ namespace UnityEngine
             m_Time = time; m_Value = value; m_InTangent = inTangent; m_OutTangent = outTangent;
         }
 
-        public float time { get => m_Time; set => m_Time = value; }
-        public float value { get => m_Value; set => m_Value = value; }
-        public float inTangent { get => m_InTangent; set => m_InTangent = value; }
-        public float outTangent { get => m_OutTangent; set => m_OutTangent = value; }
+        public float time { get => m_Time; }
+        public float value { get => m_Value; }
+        public float inTangent { get => m_InTangent; }
+        public float outTangent { get => m_OutTangent; }
     }
 
     // Keys kept sorted by time; between two keys a cubic Hermite with their tangents, clamped outside the keys.
@@ -107,32 +93,6 @@ namespace UnityEngine
                 m_Keys.Clear();
                 if (value != null) m_Keys.AddRange(value.OrderBy(k => k.time));
             }
-        }
-
-        public int length => m_Keys.Count;
-        public Keyframe this[int index] => m_Keys[index];
-
-        // The key's index, or -1 when there is already a key at that time.
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
-            if (i < m_Keys.Count && m_Keys[i].time == key.time) return -1;
-            m_Keys.Insert(i, key);
-            return i;
-        }
-
-        // A key with smooth tangents: the slope between its neighbours, flat at the ends.
-        public int AddKey(float time, float value)
-        {
-            int i = AddKey(new Keyframe(time, value));
-            if (i > 0 && i < m_Keys.Count - 1)
-            {
-                Keyframe prev = m_Keys[i - 1], next = m_Keys[i + 1];
-                float slope = (next.value - prev.value) / (next.time - prev.time);
-                m_Keys[i] = new Keyframe(time, value, slope, slope);
-            }
-            return i;
         }
 
         public float Evaluate(float time)

@@ -1,7 +1,6 @@
 // Part of the stand-in for the Unity engine (stubs/UnityEngine): not the engine, but own code written from
 // the project's callers. 2D colliders and the circle cast against them, and rigid bodies that only hold their
 // values; no rigid body is simulated.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -10,17 +9,13 @@ namespace UnityEngine
 		public Vector2 centroid { get; set; }
 		public Vector2 point { get; set; }
 		public Vector2 normal { get; set; }
-		public float distance { get; set; }
-		public float fraction { get; set; }
 		public Collider2D collider { get; internal set; }
 		public Transform transform => collider != null ? collider.transform : null;
-
-		public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
 	}
 
 	public class Collider2D : Behaviour
 	{
-		public Vector2 offset { get; set; }
+		public Vector2 offset { get; }
 
 		// The offset, in the world (moved, scaled and turned with the transform).
 		internal Vector2 WorldCenter() => transform.TransformPoint(offset);
@@ -33,21 +28,17 @@ namespace UnityEngine
 
 	public class CircleCollider2D : Collider2D
 	{
-		public float radius { get; set; } = 0.5f;
+		public float radius { get; } = 0.5f;
 	}
 
 	public static class Physics2D
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 
 		static readonly Vector2 defaultGravity = new Vector2(0f, -9.81f);
-		static Vector2 m_Gravity = defaultGravity;
 
-		public static Vector2 gravity { get => m_Gravity; set => m_Gravity = value; }
-
-		internal static void ResetStatics() => m_Gravity = defaultGravity;
+		public static Vector2 gravity { get => defaultGravity; }
 
 		// Sweeps a circle from origin along direction, up to distance, and gives the nearest hit among the enabled
 		// box and circle colliders on active objects whose layer is in layerMask. A collider the circle overlaps
@@ -68,8 +59,6 @@ namespace UnityEngine
 				best = new RaycastHit2D
 				{
 					collider = col,
-					distance = t,
-					fraction = float.IsInfinity(maxDistance) || maxDistance <= 0f ? 0f : t / maxDistance,
 					centroid = origin + dir * t,
 					normal = normal,
 					point = point,
@@ -191,32 +180,15 @@ namespace UnityEngine
 	// Holds its values; setting position or rotation moves the transform. Nothing is simulated.
 	public class Rigidbody : Component
 	{
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
+		public Vector3 position { set => transform.position = value; }
+		public Quaternion rotation { set => transform.rotation = value; }
 		public Vector3 velocity { get; set; }
 		public Vector3 angularVelocity { get; set; }
 	}
 
-	// Holds its values; setting position or rotation (degrees about z) moves the transform. Nothing is simulated.
+	// Holds its velocity. Nothing is simulated.
 	public class Rigidbody2D : Component
 	{
-		public Vector2 position
-		{
-			get => transform.position;
-			set => transform.position = new Vector3(value.x, value.y, transform.position.z);
-		}
-
-		public float rotation
-		{
-			get => transform.eulerAngles.z;
-			set
-			{
-				Vector3 e = transform.eulerAngles;
-				transform.rotation = Quaternion.Euler(e.x, e.y, value);
-			}
-		}
-
 		public Vector2 velocity { get; set; }
-		public float angularVelocity { get; set; }
 	}
 }

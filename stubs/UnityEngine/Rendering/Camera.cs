@@ -27,25 +27,19 @@ namespace UnityEngine
 
 		// A new camera is a perspective one, as in the engine.
 		public bool orthographic { get; set; }
-		public float orthographicSize { get; set; } = 5f;
-		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
+		public float orthographicSize { get; } = 5f;
+		public float fieldOfView { get; } = 60f;
+		public float nearClipPlane { get; } = 0.3f;
 		public RenderTexture targetTexture { get; set; }
-
-		float m_Aspect;
-		bool m_AspectSet;
 
 		public int pixelWidth => targetTexture != null ? targetTexture.width : Screen.width;
 		public int pixelHeight => targetTexture != null ? targetTexture.height : Screen.height;
 
-		// Width over height of what the camera renders to, unless set.
+		// Width over height of what the camera renders to.
 		public float aspect
 		{
-			get => m_AspectSet ? m_Aspect : pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight;
-			set { m_Aspect = value; m_AspectSet = true; }
+			get => pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight;
 		}
-		public void ResetAspect() => m_AspectSet = false;
 
 		// Half the view's height at a depth in front of the camera.
 		float HalfHeight(float depth) => orthographic ? orthographicSize : depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
@@ -106,7 +100,6 @@ namespace UnityEngine
 			Shader.ResetStatics();
 			SpriteRenderer.ResetStatics();
 			Gizmos.color = Color.white;
-			Physics2D.ResetStatics();
 			EventSystem.ResetStatics();
 		}
 	}

@@ -53,7 +53,6 @@ namespace UnityEngine
 		}
 
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
 		public void SetFloat(string name, float value) => m_Floats = m_Floats.SetItem(name, value);
 		public float GetFloat(string name) => m_Floats.TryGetValue(name, out var v) ? v : 0f;
@@ -72,44 +71,14 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth { get; set; }
-
 		public RenderTexture(int width, int height, int depth)
 		{
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
 		}
 
 		// Frees the (absent) pixels; the texture keeps its size, as in the engine.
 		public void Release() { }
-	}
-
-	public struct Bounds
-	{
-		Vector3 m_Center, m_Extents;
-
-		public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
-
-		public Vector3 center { get => m_Center; set => m_Center = value; }
-		public Vector3 extents { get => m_Extents; set => m_Extents = value; }
-		public Vector3 size { get => m_Extents * 2f; set => m_Extents = value * 0.5f; }
-		public Vector3 min { get => m_Center - m_Extents; set => SetMinMax(value, max); }
-		public Vector3 max { get => m_Center + m_Extents; set => SetMinMax(min, value); }
-
-		public void SetMinMax(Vector3 min, Vector3 max)
-		{
-			m_Extents = (max - min) * 0.5f;
-			m_Center = min + m_Extents;
-		}
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
-
-		public override string ToString() => $"Center: {m_Center}, Extents: {m_Extents}";
 	}
 
 	// Vertex data held in arrays that are replaced, never changed in place, so copies stay independent.
@@ -118,7 +87,6 @@ namespace UnityEngine
 		Vector3[] m_Vertices = new Vector3[0];
 		int[] m_Triangles = new int[0];
 		Color[] m_Colors = new Color[0];
-		Bounds m_Bounds;
 		internal MeshFilter instanceOwner;
 
 		public Mesh() { }
@@ -128,11 +96,7 @@ namespace UnityEngine
 			m_Vertices = source.m_Vertices;
 			m_Triangles = source.m_Triangles;
 			m_Colors = source.m_Colors;
-			m_Bounds = source.m_Bounds;
 		}
-
-		public int vertexCount => m_Vertices.Length;
-		public Bounds bounds { get => m_Bounds; set => m_Bounds = value; }
 
 		public Vector3[] vertices
 		{
@@ -154,13 +118,11 @@ namespace UnityEngine
 		public int[] triangles
 		{
 			get => (int[])m_Triangles.Clone();
-			set => SetTrianglesArray(value == null ? new int[0] : (int[])value.Clone(), true);
 		}
 
 		public Color[] colors
 		{
 			get => (Color[])m_Colors.Clone();
-			set => SetColorsArray(value == null ? new Color[0] : (Color[])value.Clone());
 		}
 
 		public void SetVertices(List<Vector3> inVertices) => vertices = inVertices?.ToArray();
@@ -176,7 +138,6 @@ namespace UnityEngine
 			}
 			SetTrianglesArray(triangles == null ? new int[0] : (int[])triangles.Clone(), calculateBounds);
 		}
-		public int[] GetTriangles(int submesh) => submesh == 0 ? triangles : new int[0];
 
 		void SetTrianglesArray(int[] t, bool calculateBounds)
 		{
@@ -211,30 +172,15 @@ namespace UnityEngine
 			m_Vertices = new Vector3[0];
 			m_Triangles = new int[0];
 			m_Colors = new Color[0];
-			m_Bounds = default;
 		}
 
-		// The box around the vertices.
-		public void RecalculateBounds()
-		{
-			if (m_Vertices.Length == 0) { m_Bounds = default; return; }
-			Vector3 lo = m_Vertices[0], hi = m_Vertices[0];
-			foreach (var v in m_Vertices)
-			{
-				lo = Vector3.Min(lo, v);
-				hi = Vector3.Max(hi, v);
-			}
-			var b = new Bounds();
-			b.SetMinMax(lo, hi);
-			m_Bounds = b;
-		}
+		// No one reads the bounds here: nothing to compute.
+		public void RecalculateBounds() { }
 	}
 
 	public class MeshFilter : Component
 	{
 		Mesh m_Mesh;
-
-		public Mesh sharedMesh { get => m_Mesh; set => m_Mesh = value; }
 
 		// This filter's own mesh: a copy of the shared one made on first use (or a new one when there is none).
 		public Mesh mesh
@@ -258,9 +204,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		internal Material[] m_Materials = new Material[0];
-		bool m_Enabled = true;
-
-		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
 
 		public Material sharedMaterial
 		{
@@ -277,23 +220,6 @@ namespace UnityEngine
 		{
 			get => (Material[])m_Materials.Clone();
 			set => m_Materials = value == null ? new Material[0] : (Material[])value.Clone();
-		}
-
-		// The first of this renderer's own materials: made on first use as a copy of the shared one.
-		public Material material
-		{
-			get
-			{
-				if (m_Materials.Length == 0 || m_Materials[0] == null) return null;
-				if (m_Materials[0].instanceOwner != this)
-				{
-					var mats = (Material[])m_Materials.Clone();
-					mats[0] = MakeInstance(mats[0]);
-					m_Materials = mats;
-				}
-				return m_Materials[0];
-			}
-			set => sharedMaterial = value;
 		}
 
 		// This renderer's own materials, each a copy of the shared one made on first use.
@@ -352,18 +278,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetPosition(int index, Vector3 position)
-		{
-			if (index < 0 || index >= m_Positions.Length)
-			{
-				Debug.LogError($"LineRenderer.SetPosition index out of bounds! ({index})");
-				return;
-			}
-			var p = (Vector3[])m_Positions.Clone();
-			p[index] = position;
-			m_Positions = p;
-		}
-
 		public Vector3 GetPosition(int index)
 		{
 			if (index < 0 || index >= m_Positions.Length)
@@ -381,13 +295,6 @@ namespace UnityEngine
 			System.Array.Copy(positions, p, Mathf.Min(p.Length, positions.Length));
 			m_Positions = p;
 		}
-
-		public int GetPositions(Vector3[] positions)
-		{
-			int n = Mathf.Min(positions.Length, m_Positions.Length);
-			System.Array.Copy(m_Positions, positions, n);
-			return n;
-		}
 	}
 
 	public class TextMesh : Component
@@ -401,6 +308,5 @@ namespace UnityEngine
 	{
 		public static Color color { get; set; } = Color.white;
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
 	}
 }

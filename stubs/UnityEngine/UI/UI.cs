@@ -23,13 +23,6 @@ namespace UnityEngine.EventSystems
 		public static EventSystem current
 		{
 			get => systems.Count > 0 ? systems[0] : null;
-			set
-			{
-				int i = systems.IndexOf(value);
-				if (i < 0) return;
-				systems.RemoveAt(i);
-				systems.Insert(0, value);
-			}
 		}
 
 		GameObject m_CurrentSelected;
@@ -65,13 +58,13 @@ namespace UnityEngine.UI
 
 	public class Image : MaskableGraphic
 	{
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+		public enum FillMethod { Horizontal, Vertical, Radial360 = 4 }
 
 		float m_FillAmount = 1f;
 
 		public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
 		public bool fillClockwise { get; set; } = true;
-		public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
+		public FillMethod fillMethod { get; } = FillMethod.Radial360;
 		public int fillOrigin { get; set; }
 	}
 
@@ -91,7 +84,7 @@ namespace UnityEngine.UI
 
 		ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-		public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+		public ButtonClickedEvent onClick { get => m_OnClick; }
 	}
 
 	public class Toggle : Selectable
@@ -150,7 +143,7 @@ namespace UnityEngine.UI
 		// Read by the project by reflection, under this name.
 		private List<Toggle> m_Toggles = new List<Toggle>();
 
-		public bool allowSwitchOff { get; set; }
+		public bool allowSwitchOff { get; }
 
 		// A clone of a group gets its source's list copied: keep only the toggles that are in this group.
 		protected override void Awake()
