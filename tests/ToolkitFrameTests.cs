@@ -15,7 +15,7 @@ public class ToolkitFrameTests : Scene
 	{
 		Step(); // the organizer makes itself before the first frame
 		Assert.Single(Object.FindObjectsOfType<ScriptOrganizer>());
-		Make<Camera>();
+		Make<Camera>(); Make<Camera>();
 		var log = new List<string>();
 		var n = new Dictionary<string, int>();
 		FrameEvent Count(string k) => () => n[k] = n.GetValueOrDefault(k) + 1;
@@ -28,8 +28,7 @@ public class ToolkitFrameTests : Scene
 		ScriptOrganizer.batches = Count("b");
 		Time.timeScale = 0; // by unscaled time
 		Step(1, Dt);
-		Assert.Equal("pre upd post late postLate render rendered", string.Join(" ", log.Distinct()));
-		Assert.Equal("rendered", log.Last());
+		Assert.Equal("pre upd post late postLate render rendered render rendered", string.Join(" ", log));
 		Step(32, Dt);
 		Assert.Equal(new[] { 1, 2, 5, 10, 10 }, new[] { "1", "2", "5", "10", "b" }.Select(k => n.GetValueOrDefault(k)));
 	}

@@ -11,8 +11,9 @@ namespace UnityEngine
 	{
 		public delegate void CameraCallback(Camera cam);
 
-		// Raised for every enabled camera each frame, before it "renders".
+		// Raised for every enabled camera each frame, before and after it "renders" (the built-in pipeline).
 		public static CameraCallback onPreRender;
+		public static CameraCallback onPostRender;
 
 		// The first enabled camera on an active object tagged "MainCamera".
 		public static Camera main
@@ -87,8 +88,7 @@ namespace UnityEngine
 			{
 				if (cam == null) continue;
 				Camera.onPreRender?.Invoke(cam);
-				RenderPipelineManager.RaiseBegin(default, cam);
-				RenderPipelineManager.RaiseEnd(default, cam);
+				Camera.onPostRender?.Invoke(cam);
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			Camera.onPreRender = null;
-			RenderPipelineManager.ResetEvents();
+			Camera.onPostRender = null;
 			Shader.ResetStatics();
 			SpriteRenderer.ResetStatics();
 			Gizmos.color = Color.white;
@@ -109,13 +109,10 @@ namespace UnityEngine.Rendering
 {
 	public struct ScriptableRenderContext { }
 
+	// No scriptable render pipeline is set, so these are never raised and keep no subscriber.
 	public static class RenderPipelineManager
 	{
-		public static event Action<ScriptableRenderContext, Camera> beginCameraRendering;
-		public static event Action<ScriptableRenderContext, Camera> endCameraRendering;
-
-		internal static void RaiseBegin(ScriptableRenderContext context, Camera camera) => beginCameraRendering?.Invoke(context, camera);
-		internal static void RaiseEnd(ScriptableRenderContext context, Camera camera) => endCameraRendering?.Invoke(context, camera);
-		internal static void ResetEvents() { beginCameraRendering = null; endCameraRendering = null; }
+		public static event Action<ScriptableRenderContext, Camera> beginCameraRendering { add { } remove { } }
+		public static event Action<ScriptableRenderContext, Camera> endCameraRendering { add { } remove { } }
 	}
 }

@@ -81,6 +81,7 @@ namespace SylaLio
         private void OnEnable()
         {
             Camera.onPreRender += StandardPipeline_beginCameraRendering;
+            Camera.onPostRender += StandardPipeline_endCameraRendering;
             RenderPipelineManager.beginCameraRendering += RenderPipelineManager_beginCameraRendering;
             RenderPipelineManager.endCameraRendering += RenderPipelineManager_endCameraRendering;
         }
@@ -88,6 +89,7 @@ namespace SylaLio
         private void OnDisable()
         {
             Camera.onPreRender -= StandardPipeline_beginCameraRendering;
+            Camera.onPostRender -= StandardPipeline_endCameraRendering;
             RenderPipelineManager.beginCameraRendering -= RenderPipelineManager_beginCameraRendering;
             RenderPipelineManager.endCameraRendering -= RenderPipelineManager_endCameraRendering;
         }
