@@ -429,6 +429,35 @@ public class GameTests : Scene
 	}
 
 	[Fact]
+	public void Rules_AnInactiveTileIsFoundOnlyWhenAskedAndEnteredOnlyWhenTheBoardUsesThem()
+	{
+		var board = Board();
+		Step(2);
+		var up = At(2, 3);
+		up.gameObject.SetActive(false);
+		Assert.Null(Tile.GetTileAt(new Vector3(2, 0, 3), false));
+		Assert.Null(Tile.GetTileAt(new Vector3(2, 0, 3), out TileMover _, false));
+		Assert.Same(up, Tile.GetTileAt(new Vector3(2, 0, 3), false, false));
+		Assert.False(At(2, 2).TryGetTileDir(Way.up.Angle(), out _));
+		Assert.False(At(2, 2).TryGetTileDir(Way.up.Angle(), out _, out TileMover _));
+		board.useDisabledTileObjects = true;
+		Assert.True(At(2, 2).TryGetTileDir(Way.up.Angle(), out Tile t) && t == up);
+		Assert.True(At(2, 2).TryGetTileDir(Way.up.Angle(), out _, out TileMover _));
+	}
+
+	[Fact]
+	public void Rules_AnEnemyWithAnEmptyPatternStillSteps()
+	{
+		Board();
+		NewPlayer(2, 0);
+		var e = Enemy(2, 3);
+		e.pattern = new Way[0];
+		Step();
+		e.Act();
+		Assert.Same(At(2, 2), e.onto);
+	}
+
+	[Fact]
 	public void Rules_AColumnFallsWithoutOverlappingOrPassing()
 	{
 		var board = Board();

@@ -46,7 +46,7 @@ public class TileMoverPattern : TileMover
         {
             iPA = PA;
             TransitionTo(t);
-            moveIndex = (moveIndex + 1) % pattern.Length;
+            moveIndex = (moveIndex + 1) % Mathf.Max(pattern.Length, 1);
         }
         else
         {
@@ -64,7 +64,7 @@ public class TileMoverPattern : TileMover
                     nearest.GetComponent<CharacterHealth>().TakeDamage(_characterDamage);
                     Tween.DoTween(t =>
                     {
-                        transform.position = origin + dir * ((1-t).Ease(EaseType.InOut, EaseFunc.Quart) * 0.50f);
+                        transform.position = origin + dir * ((1-t).Ease(EaseType.InOut, EaseFunc.Quart) * 0.25f);
                         Bump(t / 2);
                     }, timeAttack, () =>
                     {
@@ -80,14 +80,14 @@ public class TileMoverPattern : TileMover
             {
                 iPA = PA;
                 TransitionTo(t);
-                moveIndex = (moveIndex + 1) % pattern.Length;
+                moveIndex = (moveIndex + 1) % Mathf.Max(pattern.Length, 1);
                 return;
             }
 
             base.Act();
 
             if (nextWhenCantAct)
-                moveIndex = (moveIndex + 1) % pattern.Length;
+                moveIndex = (moveIndex + 1) % Mathf.Max(pattern.Length, 1);
         }
     }
 }

@@ -10,14 +10,14 @@ namespace SylaLio {
 		
 		public static Tile GetTileAt(Vector3 pos, bool nullIfUsed = true, bool activeOnly=true){
 			if(TileManager.IsInitialized && TileManager.Instance.plane==AxisPlane.xz){
-				foreach(Tile t in tiles){			//for each one
+				foreach(Tile t in activeOnly? activesTiles : tiles){			//for each one
 					if(Vector.LesserThan(Vector.xz(t.transform.position)-Vector.xz(pos),0.5f)){		// if the distance between the enumerated tile pos X-Z - the mover pos X-Z  is lesser than 0.5f(meaning they're over)
 						if(nullIfUsed && TileMover.IsUsed(t)) {return null;}					//A used tile gives null when asked
 						return t;
 					}
 				}
 			}else{
-				foreach(Tile t in tiles){
+				foreach(Tile t in activeOnly? activesTiles : tiles){
 					if(Vector.LesserThan(((Vector2) t.transform.position) - ((Vector2)pos), 0.5f)){
 						if(nullIfUsed && TileMover.IsUsed(t)) {return null;}
 						return t;
@@ -29,14 +29,14 @@ namespace SylaLio {
 		
 		public static Tile GetTileAt(Vector3 pos, out TileMover mover, bool nullIfUsed = true, bool activeOnly=true){
 			if(TileManager.IsInitialized && TileManager.Instance.plane==AxisPlane.xz){
-				foreach(Tile t in tiles){
+				foreach(Tile t in activeOnly? activesTiles : tiles){
 					if(Vector.LesserThan(Vector.xz(t.transform.position)-Vector.xz(pos),0.5f)){
 						if(TileMover.IsUsed(t,out mover) & nullIfUsed) {return null;}
 						return t;
 					}
 				}
 			}else{
-				foreach(Tile t in tiles){
+				foreach(Tile t in activeOnly? activesTiles : tiles){
 					if(Vector.LesserThan(((Vector2) t.transform.position) - ((Vector2)pos), 0.5f)){
 						if(TileMover.IsUsed(t,out mover) & nullIfUsed) {return null;}
 						return t;
@@ -88,7 +88,7 @@ namespace SylaLio {
 			if(t && t.enabled){
 				if(!checkUsed || !TileMover.IsUsed(t)){
 					if(!checkStored || !TileMover.IsStored(t)){							// If dir isn't used
-						return t.gameObject.activeSelf || t.gameObject.activeSelf==TileManager.Instance.useDisabledTileObjects;
+						return t.gameObject.activeSelf || TileManager.Instance.useDisabledTileObjects;
 					}
 				}
 			}
@@ -105,7 +105,7 @@ namespace SylaLio {
 			var b=TileMover.IsUsed(t,out mover);
 			if(t && t.enabled && !b){
 				if(!checkStored || !TileMover.IsStored(t,out mover)){							// If dir isn't used
-					return t.gameObject.activeSelf || t.gameObject.activeSelf==TileManager.Instance.useDisabledTileObjects;
+					return t.gameObject.activeSelf || TileManager.Instance.useDisabledTileObjects;
 				}
 			}
 			return false;
@@ -115,7 +115,7 @@ namespace SylaLio {
 			if(!TileManager.IsInitialized){return;}
 			adjacents=new Tile[TileManager.Instance.tileSides];	//One adjacent tile per side
 			for(int i=0; i<adjacents.Length; i++){					//for each 
-				adjacents[i]=GetTileAt(transform.position + WayExtension.WayDir((float)i/(float)adjacents.Length*360), false);
+				adjacents[i]=GetTileAt(transform.position + WayExtension.WayDir((float)i/(float)adjacents.Length*360), false, false);
 			}
 		}
 
