@@ -42,6 +42,17 @@ public class MotionFadeTests : MotionScene
 	}
 
 	[Fact]
+	public void AnAlphaFadeLeavesTheColourAloneDuringItsDelay()
+	{
+		var sr = Make<SpriteRenderer>(); var img = Make<Image>();
+		sr.FadeTo(0f, 1f, 1f); img.FadeTo(0f, 1f, 1f);
+		Step(1, .25f);
+		sr.color = img.color = new Color(1, 1, 1, .5f);
+		Step(1, .25f);
+		Near(.5f, sr.color.a); Near(.5f, img.color.a);
+	}
+
+	[Fact]
 	public void FillToEasesAnImageAndACustomFillImageWithinItsRange()
 	{
 		var img = Make<Image>(); img.fillAmount = 0;
@@ -74,6 +85,17 @@ public class MotionFadeTests : MotionScene
 		Time.timeScale = 0;
 		Step(5, .25f);
 		Near(Color.red, u.color); Near(Color.white, s.color);
+	}
+
+	[Fact]
+	public void ZeroTimeFadesOfARendererLeaveItsSharedMaterialAlone()
+	{
+		var m = Mat(Color.white);
+		var a = Make<MeshRenderer>(); var b = Make<MeshRenderer>(); var o = Make<MeshRenderer>();
+		a.sharedMaterials = b.sharedMaterials = o.sharedMaterials = new[] { m };
+		a.FadeTo(Color.red, 0f); b.FadeTo(.5f, 0f);
+		Near(Color.red, a.materials[0].color); Near(new Color(1, 1, 1, .5f), b.materials[0].color);
+		Near(Color.white, m.color); Near(Color.white, o.sharedMaterial.color);
 	}
 
 	[Fact]

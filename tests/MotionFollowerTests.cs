@@ -40,6 +40,17 @@ public class MotionFollowerTests : MotionScene
 	}
 
 	[Fact]
+	public void FollowOnDistanceFollowsAgainWhenDeactivatedMidFollow()
+	{
+		var target = At(new Vector3(4, 0, 0));
+		var f = Make<FollowOnDistance>(); f.followed = target;
+		Step(2, .25f);
+		f.gameObject.SetActive(false); f.gameObject.SetActive(true);
+		Step(8, .25f);
+		Near(new Vector3(4, 0, 0), f.transform.position);
+	}
+
+	[Fact]
 	public void SmoothDampFollowersCatchUpWithTheirTarget()
 	{
 		var target = At(new Vector3(10, 0, 0));

@@ -23,6 +23,19 @@ public class MotionOscillatorTests : MotionScene
 	}
 
 	[Fact]
+	public void WavesOnARootObjectTakeTheirPhaseFromTheirOwnPosition()
+	{
+		var w = On<SinWave>(new Vector3(1, 5, 0)); w.t = 2; w._y = true; w._xPosAffect = true;
+		var r = On<SinWaveRanged>(new Vector3(1, 0, 0)); r.t = 2; r._y = true; r._xPosAffect = true;
+		var d = On<DeltaSinWave>(new Vector3(1, 0, 0)); d.t = 2; d._z = true; d._xPosAffect = true;
+		Step(2, .25f);
+		float s = Mathf.Sin(.5f * 2 + 1);
+		Near(new Vector3(1, 5 + s, 0), w.transform.localPosition);
+		Near(new Vector3(1, P(2), 0), r.transform.localPosition);
+		Near(new Vector3(1, 0, s - Mathf.Sin(1)), d.transform.localPosition);
+	}
+
+	[Fact]
 	public void SinScalesScaleTheChosenAxesOnly()
 	{
 		var a = On<SinScale>(new Vector3(2, 0, 0)); a.t = 2; a.a = .5f; a._x = true; a._xPosAffect = true;
@@ -50,15 +63,16 @@ public class MotionOscillatorTests : MotionScene
 	}
 
 	[Fact]
-	public void TurnEndsOnTheMinToMaxRotationAndCircleLoopOrbitsItsParent()
+	public void TurnSpinsByItsRpmInItsSpaceAndCircleLoopOrbitsItsParent()
 	{
-		var turn = On<Turn>(Vector3.zero); turn.direction = Vector3Bool.tru; turn.rpm = new Vector3(60, 60, 60);
+		var p = At(Vector3.zero); p.rotation = Quaternion.Euler(0, 0, 90);
+		var self = On<Turn>(Vector3.zero, p); var world = On<Turn>(Vector3.zero, p); world.space = Space.World;
+		foreach (var x in new[] { self, world }) { x.direction = new Vector3Bool(false, true, false); x.rpm = new Vector3(0, 30, 0); }
 		var c = On<CircleLoop>(new Vector3(1, 0, 0), At(new Vector3(5, 0, 0))); c.speed = 90;
 		Step(2, .25f);
 		Near(new Vector3(5 + Mathf.Sqrt(.5f), 0, -Mathf.Sqrt(.5f)), c.transform.position);
-		turn.max = Quaternion.Euler(0, 120, 0);
-		Step(1, 1f);
-		Near(Quaternion.Euler(0, 60, 0), turn.transform.rotation);
+		Near(Quaternion.Euler(0, 90, 0), self.transform.localRotation);
+		Near(Quaternion.Euler(0, 90, 90), world.transform.rotation);
 	}
 
 	[Fact]

@@ -31,6 +31,18 @@ public class MotionTweenTests : MotionScene
 	}
 
 	[Fact]
+	public void AnUnscaledTweenRunsAndDiesWhileTimeIsStopped()
+	{
+		var got = new List<float>(); int calls = 0;
+		Time.timeScale = 0;
+		var tw = Tween.DoTween(got.Add, 1f, () => calls++, 0, true);
+		Step(4, .25f);
+		Assert.Equal(new[] { 0f, .25f, .5f, .75f, 1f }, got);
+		Assert.Equal(1, calls);
+		Assert.True(tw.isDead);
+	}
+
+	[Fact]
 	public void DiePeacefullyEndsATweenWithoutItsCallbacks()
 	{
 		var got = new List<float>(); int calls = 0;

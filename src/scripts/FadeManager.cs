@@ -119,14 +119,14 @@ namespace SylaLio.Fade
                     continue;
                 }
 
-                if (el.Value.alphaOnly)
+                if (el.Value.alphaOnly && el.Value.t >= 0)
                 {
                     el.Key.color = new Color(el.Key.color.r,
                         el.Key.color.g,
                         el.Key.color.b,
                         Mathf.Lerp(el.Value.startColor.a, el.Value.endColor.a, el.Value.ease ? Easer.Ease(el.Value.t, EaseType.InOut, EaseFunc.Quart) : el.Value.t));
                 }
-                else if (el.Value.t >= 0)
+                else if (!el.Value.alphaOnly && el.Value.t >= 0)
                 {
                     el.Key.color = Color.Lerp(el.Value.startColor, el.Value.endColor, el.Value.ease ? Easer.Ease(el.Value.t, EaseType.InOut, EaseFunc.Quart) : el.Value.t);
                 }
@@ -161,14 +161,14 @@ namespace SylaLio.Fade
                     continue;
                 }
 
-                if (el.Value.alphaOnly)
+                if (el.Value.alphaOnly && el.Value.t >= 0)
                 {
                     el.Key.color = new Color(el.Key.color.r,
                         el.Key.color.g,
                         el.Key.color.b,
                         Mathf.Lerp(el.Value.startColor.a, el.Value.endColor.a, el.Value.ease ? Easer.Ease(el.Value.t, EaseType.InOut, EaseFunc.Quart) : el.Value.t));
                 }
-                else if (el.Value.t >= 0)
+                else if (!el.Value.alphaOnly && el.Value.t >= 0)
                 {
                     el.Key.color = Color.Lerp(el.Value.startColor, el.Value.endColor, el.Value.ease ? Easer.Ease(el.Value.t, EaseType.InOut, EaseFunc.Quart) : el.Value.t);
                 }
@@ -392,9 +392,9 @@ namespace SylaLio.Fade
         {
             if(time <= 0)
             {
-                for (int i = 0; i < o.sharedMaterials.Length; i++)
+                for (int i = 0; i < o.materials.Length; i++)
                 {
-                    o.sharedMaterials[i].color = target;
+                    o.materials[i].color = target;
                 }
                 return;
             }
@@ -421,11 +421,11 @@ namespace SylaLio.Fade
         {
             if (time <= 0)
             {
-                for (int i = 0; i < o.sharedMaterials.Length; i++)
+                for (int i = 0; i < o.materials.Length; i++)
                 {
-                    o.sharedMaterials[i].color = new Color(o.sharedMaterials[i].color.r,
-                        o.sharedMaterials[i].color.g,
-                        o.sharedMaterials[i].color.b,
+                    o.materials[i].color = new Color(o.materials[i].color.r,
+                        o.materials[i].color.g,
+                        o.materials[i].color.b,
                         alpha);
                 }
                 return;

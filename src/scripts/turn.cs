@@ -17,7 +17,7 @@ namespace SylaLio
         // Will be called after all regular updates have finished
         void LateUpdate () {
             
-            if (space == Space.Self) {
+            if (space == Space.World) {
                 transform.rotation = Quaternion.Euler (direction.x ? ((360f * (((Time.time * rpm.x) / 60f)) % 360f)) : transform.eulerAngles.x,
                     direction.y ? ((360f * (((Time.time * rpm.y) / 60f)) % 360f)) : transform.eulerAngles.y, direction.z ? ((360f * (((Time.time * rpm.z) / 60f)) % 360f)) : transform.eulerAngles.z);
             } else {
@@ -25,8 +25,6 @@ namespace SylaLio
                     direction.y ? ((360f * (((Time.time * rpm.y) / 60f)).modulo(1))) : transform.localEulerAngles.y, direction.z ? ((360f * (((Time.time * rpm.z) / 60f)).modulo(1))) : transform.localEulerAngles.z);
             
             }
-
-            this.transform.rotation = Quaternion.Lerp (min, max, Time.time.modulo(1));
         }
     }
 }

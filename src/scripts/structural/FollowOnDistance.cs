@@ -23,6 +23,12 @@ namespace SylaLio
             y = transform.localPosition.y;
         }
 
+        // Disabling ends Follow before it clears moving
+        void OnDisable()
+        {
+            moving = false;
+        }
+
         IEnumerator Follow(float delay = 0f) {
             moving = true;
             yield return new WaitForSeconds(delay);

@@ -24,7 +24,7 @@ namespace SylaLio
         void Update()
         {
             float _size = 0f;
-            if (!isAffectedByWorldPos)
+            if (!isAffectedByWorldPos || transform.parent == null)
                 _size = ((_xPosAffect ? origin.x : 0f) + (_yPosAffect ? origin.y : 0f) + (_zPosAffect ? origin.z : 0f)) * posAffectScale;
             else
                 _size = ((_xPosAffect ? transform.parent.TransformPoint(origin).x : 0f) + (_yPosAffect ? transform.parent.TransformPoint(origin).y : 0f) + (_zPosAffect ? transform.parent.TransformPoint(origin).z : 0f)) * posAffectScale;

@@ -13,7 +13,7 @@ namespace SylaLio
         {
             get
             {
-                return endTime <= Time.time;
+                return endTime <= (unscaledTime ? Time.unscaledTime : Time.time);
             }
         }
         public ITween(System.Action<float> tween, float time, float endTime, bool unscaledTime, System.Action callback)

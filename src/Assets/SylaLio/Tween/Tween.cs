@@ -16,7 +16,8 @@ namespace SylaLio
 
         public static ITween DoTween(System.Action<float> tween, float time, System.Action callback = null, float delay = 0, bool unscaledTime = false)
         {
-            ITween itween = new ITween(tween, Time.time + delay, Time.time + delay + time, unscaledTime, callback);
+            float now = unscaledTime ? Time.unscaledTime : Time.time;
+            ITween itween = new ITween(tween, now + delay, now + delay + time, unscaledTime, callback);
             Instance.tweensQueue.Enqueue(itween);
             if (tween != null) tween(0);
             return itween;
@@ -31,7 +32,7 @@ namespace SylaLio
 
             foreach (var tween in tweens)
             {
-                if (tween.tween != null) tween.tween(maths.RemapClamped(Time.time, tween.startTime, tween.endTime, 0, 1));
+                if (tween.tween != null) tween.tween(maths.RemapClamped(tween.unscaledTime ? Time.unscaledTime : Time.time, tween.startTime, tween.endTime, 0, 1));
                 if (tween.isDead && tween.callback != null) tween.callback();
             }
             tweens.RemoveAll(t => { return t.isDead; });
