@@ -71,16 +71,16 @@ namespace SylaLio.Transforms
                             kv.Value[i + 1].start = kv.Value[i + 1].local ? kv.Key.localPosition : kv.Key.position;
                     }
                     if (i == 0 && m.t >= 0)
-                        kv.Key.SetPosition(Vector3.Lerp(m.start, m.end, m.t), m.axises, m.local);
+                        kv.Key.SetPosition(Vector3.Lerp(m.start, m.end, m.ease ? Easer.Ease(m.t) : m.t), m.axises, m.local);
                     else if (m.t >= 0)
                     {
                         if (kv.Value[i - 1].local != kv.Value[i].local)
                             if (kv.Value[i].local)
-                                m.start = kv.Key.ToLocalPoint(Vector3.Lerp(kv.Value[i - 1].start, kv.Value[i - 1].end, kv.Value[i - 1].t));
+                                m.start = kv.Key.ToLocalPoint(Vector3.Lerp(kv.Value[i - 1].start, kv.Value[i - 1].end, kv.Value[i - 1].ease ? Easer.Ease(kv.Value[i - 1].t) : kv.Value[i - 1].t));
                             else
-                                m.start = kv.Key.ToWorldPoint(Vector3.Lerp(kv.Value[i - 1].start, kv.Value[i - 1].end, kv.Value[i - 1].t));
+                                m.start = kv.Key.ToWorldPoint(Vector3.Lerp(kv.Value[i - 1].start, kv.Value[i - 1].end, kv.Value[i - 1].ease ? Easer.Ease(kv.Value[i - 1].t) : kv.Value[i - 1].t));
                         else
-                            m.start = Vector3.Lerp(kv.Value[i - 1].start, kv.Value[i - 1].end, kv.Value[i - 1].t);
+                            m.start = Vector3.Lerp(kv.Value[i - 1].start, kv.Value[i - 1].end, kv.Value[i - 1].ease ? Easer.Ease(kv.Value[i - 1].t) : kv.Value[i - 1].t);
                         for (int j = 0; j < i; j++)
                             if (!r.Contains(kv.Value[j]))
                                 r.Add(kv.Value[j]);

@@ -8,9 +8,9 @@ namespace SylaLio
         public float distance = 2.25f;
         private void LateUpdate()
         {
-            if (!c && Camera.main)
+            if (!c)
             {
-                c = Camera.main.transform;
+                if (Camera.main) c = Camera.main.transform;
                 return;
             }
 
