@@ -73,6 +73,9 @@ public class MotionOscillatorTests : MotionScene
 		Near(new Vector3(5 + Mathf.Sqrt(.5f), 0, -Mathf.Sqrt(.5f)), c.transform.position);
 		Near(Quaternion.Euler(0, 90, 0), self.transform.localRotation);
 		Near(Quaternion.Euler(0, 90, 90), world.transform.rotation);
+		var still = On<Turn>(Vector3.zero); Step(1, .25f); still.max = Quaternion.Euler(0, 120, 0);
+		Step(1, .75f);
+		Near(Quaternion.Euler(0, 60, 0), still.transform.rotation);
 	}
 
 	[Fact]

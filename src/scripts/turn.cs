@@ -25,6 +25,9 @@ namespace SylaLio
                     direction.y ? ((360f * (((Time.time * rpm.y) / 60f)).modulo(1))) : transform.localEulerAngles.y, direction.z ? ((360f * (((Time.time * rpm.z) / 60f)).modulo(1))) : transform.localEulerAngles.z);
             
             }
+
+            if (!direction.x && !direction.y && !direction.z)
+                this.transform.rotation = Quaternion.Lerp (min, max, Time.time.modulo(1));
         }
     }
 }
