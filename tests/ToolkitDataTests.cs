@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using SylaLio;
 using UnityEngine;
 using Xunit;
@@ -16,6 +17,7 @@ public class ToolkitDataTests : Scene
 	{
 		string dir = Path.Combine(Application.persistentDataPath, "saves");
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
+		Assert.Empty(SaveSystem.getSaves());
 		SaveSystem.SaveLevel("{\"a\":1}", "one");
 		SaveSystem.SaveLevel("{}", "two");
 		Assert.True(File.Exists(Path.Combine(dir, "one.json")));
@@ -74,6 +76,16 @@ public class ToolkitDataTests : Scene
 		Assert.Equal(270f, utils.FreeRotationTo360(-90));
 		Assert.Equal(20f, utils.GetAbsAngleBetween(350, 10), 3);
 		Assert.Equal(2, "a,b,c".CountOf(','));
+		Assert.Equal((1, 1, 8), (maths.pow(7, 0), 5.Pow(0), 2.Pow(3)));
+		Assert.Equal((0.625f, -0.25f), (0.25f.WeightZero(0.5f), (-0.5f).WeightZero(0.5f)));
+	}
+
+	[Fact]
+	public void FloatLoopsEndOnValuesFarAboveCount()
+	{
+		var looped = Task.Run(() => (1e9f.loop(3f), (-1e9f).loop(3f), 9e8f.loopKeepMax(3f), 1e9f.loopKeepMax(3f)));
+		Assert.True(looped.Wait(2000));
+		Assert.Equal((1f, 2f, 3f, 1f), looped.Result);
 	}
 
 	[Theory]
@@ -112,6 +124,10 @@ public class ToolkitDataTests : Scene
 		Near(new Vector3(2, 0, 0), new Vector3(4, 0, 0).InverseDistanceWeight(Vector3.zero, 64, 0.5f));
 		Assert.True(new Vector3(1, 1, 0).IsInLine(Vector3.zero, new Vector3(2, 2, 0), 8));
 		Assert.False(new Vector3(1, 0, 0).IsInLine(Vector3.zero, new Vector3(2, 2, 0), 8));
+		Assert.True(new Vector3(1, 0, 0).IsInLine(Vector3.zero, new Vector3(10, 0, 0), 2));
+		Assert.True(new Vector2(1, 0).IsInLine(Vector2.zero, new Vector2(10, 0), 2));
+		Near(new Vector2(2, 4), new Vector2(1, 2).ClampRect(new Vector2(2, 2), new Vector2(10, 10)));
+		Near(new Vector2(4, 2), new Vector2(2, 1).ClampRect(new Vector2(2, 2), new Vector2(10, 10)));
 	}
 
 	[Fact]
@@ -126,6 +142,8 @@ public class ToolkitDataTests : Scene
 		Assert.Equal("FF8000", c.hexadecimal());
 		Assert.Equal("FF800080", c.hexadecimal(true));
 		Assert.Equal("FF800080", ("#" + c.hexadecimal(true)).HexadecimalToColor().hexadecimal(true));
+		Assert.Equal("FF800080", c.hexadecimal(true).HexadecimalToColor().hexadecimal(true));
+		Assert.Equal(Color.white, "not a colour".HexadecimalToColor());
 		var line = Make<LineRenderer>();
 		line.SetPositionsList(new List<Vector3> { Vector3.one, Vector3.up, Vector3.right });
 		Assert.Equal(3, line.positionCount);
@@ -155,6 +173,7 @@ public class ToolkitDataTests : Scene
 		var w = new List<KeyValuePair<Vector3, float>> { new(Vector3.zero, 10), new(new Vector3(3, 0, 0), 40) };
 		Assert.Equal(16f, new Vector3(1, 0, 0).InverseDistanceWeight(w), 3);
 		Assert.Equal(11.764f, new Vector3(1, 0, 0).InverseDistanceWeight(w, 2), 2);
+		Assert.Equal((40f, 10f), (new Vector3(3, 0, 0).InverseDistanceWeight(w), Vector3.zero.InverseDistanceWeight(w, 2)));
 	}
 
 	[Theory]

@@ -126,6 +126,18 @@ public class ToolkitFrameTests : Scene
 	}
 
 	[Fact]
+	public void DebogerShowsExceptionsWhenErrorOnly()
+	{
+		var d = Make<Deboger>();
+		d.errorOnly = true;
+		Step();
+		var e = new System.Exception("f");
+		Debug.Log("x"); Debug.LogException(e);
+		Step();
+		Assert.Equal(e + "\n", d.GetComponent<Text>().text);
+	}
+
+	[Fact]
 	public void DeboggerListsDebogMessagesInTextAndTextMesh()
 	{
 		var d = Make<Debogger>();
@@ -135,6 +147,9 @@ public class ToolkitFrameTests : Scene
 		Debog.Log("a"); Debog.Log("b");
 		Assert.Equal("b\na\n", d.GetComponent<Text>().text);
 		Assert.Equal("b\na\n", d.GetComponent<TextMesh>().text);
+		d.msgsCount = 2;
+		Debog.Log("c");
+		Assert.Equal(("c\nb\n", 2), (d.GetComponent<TextMesh>().text, d.msgs.Count));
 	}
 
 	[Fact]

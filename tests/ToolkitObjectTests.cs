@@ -67,6 +67,9 @@ public class ToolkitObjectTests : Scene
 		var c = PoolManager.GetInstance(prefab);
 		Assert.NotSame(a, c);
 		Assert.Equal(2, a.parent.childCount);
+		Object.DestroyImmediate(pools.gameObject); // the scene is unloaded
+		var d = PoolManager.GetInstance(prefab);
+		Assert.True(d.gameObject.activeInHierarchy && d.parent != null && d.parent.parent != null);
 	}
 
 	[Fact]
@@ -175,6 +178,11 @@ public class ToolkitObjectTests : Scene
 		body.velocity = Vector3.zero;
 		Step();
 		Near(Vector3.zero, body.velocity);
+		var added = new GameObject("added"); // the editor calls Reset before Awake
+		added.SetActive(false);
+		added.transform.position = Vector3.one;
+		typeof(ResetRigibodyPosition).GetMethod("Reset", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(added.AddComponent<ResetRigibodyPosition>(), null);
+		Near(Vector3.one, added.transform.position);
 	}
 
 	[Fact]

@@ -40,7 +40,7 @@ namespace SylaLio
         {
             if (removeNullRefExeption && logString.StartsWith("NullReference"))
             {
-                if (type == LogType.Error)
+                if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
                 {
                     LogError(logString + "\n ->" + stackTrace);
                 }
@@ -54,7 +54,7 @@ namespace SylaLio
            
             if (showTrace)
             {
-                if (type == LogType.Error)
+                if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
                 {
                     LogError(logString + "\n" + stackTrace);
                 }
@@ -66,7 +66,7 @@ namespace SylaLio
                 return;
             }
            
-            if (type == LogType.Error)
+            if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert)
             {
                 LogError(logString);
             }

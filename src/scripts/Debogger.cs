@@ -21,6 +21,7 @@ namespace SylaLio
 		void AddLog(string msg)
 		{
 			msgs.Insert(0, msg);
+			while (msgs.Count > msgsCount) msgs.RemoveAt(msgs.Count - 1);
 			ShowMessages();
 		}
 		void ShowMessages()

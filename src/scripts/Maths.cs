@@ -140,6 +140,7 @@ namespace SylaLio {
 		
 		public static float loop(this float i, float Count){
 			if(Count<=0){return 0;}
+			i%=Count;
 			while(i>=Count){
 				i-=Count;
 			}
@@ -151,6 +152,7 @@ namespace SylaLio {
 		
 		public static float loopKeepMax(this float i, float Count){
 			if(Count<=0){return 0;}
+			if(i>Count){i%=Count;if(i==0){i=Count;}}else if(i<0){i%=Count;}
 			while(i>Count){
 				i-=Count;
 			}
@@ -202,7 +204,7 @@ namespace SylaLio {
 		}
 		
 		public static float WeightZero(this float f, float newzero, float min=-1, float max=1){
-			if(f<newzero){
+			if(f<0){
 				return MapClamped(f,min,0,min,newzero);
 			}else{
 				return MapClamped(f,0,max,newzero,max);	
@@ -226,7 +228,7 @@ namespace SylaLio {
 		}
 		
 		public static int pow(int a, int b){
-			if(b==0){return 0;}
+			if(b==0){return 1;}
 			int i=a;
 			
 			if(b<0){

@@ -23,6 +23,7 @@ namespace SylaLio
         [PlayButton]
         private void Reset()
         {
+            if (body == null) return; // before Awake: added or reset in the editor
             this.resetVelocity = true;
             body.position = this.pos;
             body.rotation = this.rotation;

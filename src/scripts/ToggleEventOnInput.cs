@@ -11,6 +11,7 @@ namespace SylaLio
 		public bool isIn;
 		private void Start()
 		{
+			if (!this.callOnStart) return;
 			if (this.isIn)
 			{
 				this.onEnter.Invoke();

@@ -7,7 +7,8 @@ public static class SaveSystem
 
     public static string[] getSaves()
     {
-        return Directory.GetFiles(Path.Combine(dataPath, "saves"), "*.json");
+        string path = Path.Combine(dataPath, "saves");
+        return Directory.Exists(path) ? Directory.GetFiles(path, "*.json") : new string[0];
     }
     public static string Load(string pathName)
     {

@@ -34,12 +34,12 @@ namespace SylaLio
         /// crée ou retourne le conteneur en fonction du nom de prefab
         /// </summary>
         public static Transform GetPool( string poolName ) {
-            if (!pools.ContainsKey(poolName)) {
+            if (!pools.ContainsKey(poolName) || !pools[ poolName ]) {
                 GameObject container = new GameObject(poolName);
                 container.transform.parent = poolsContainer;
                 container.transform.localPosition = Vector3.zero;
                 container.transform.localRotation = Quaternion.identity;
-                pools.Add(poolName , container.transform);
+                pools[ poolName ] = container.transform;
             }
 
             return pools[ poolName ];

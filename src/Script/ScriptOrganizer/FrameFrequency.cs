@@ -31,7 +31,7 @@ namespace SylaLio
                 case FrameFrequency.tenPerSecond:
                     return 0.1f;
                 case FrameFrequency.lateUpdate:
-                    return 1f / Application.targetFrameRate;
+                    return Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : Time.unscaledDeltaTime;
                 default:
                     return 0.3f;
             }

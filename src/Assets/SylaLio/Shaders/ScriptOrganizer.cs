@@ -37,6 +37,7 @@ namespace SylaLio
             postUpdate = null;
             update = null;
             preUpdate = null;
+            batches = null;
         }
 
         static ScriptOrganizer instance;

@@ -153,6 +153,7 @@ namespace SylaLio
             for (int i = 0; i < weights.Count; i++)
             {
                 float squaredDistance = Vector.Gap(v, weights[i].Key).sqrMagnitude;
+                if (squaredDistance == 0) return weights[i].Value;
                 g += (weights[i].Value / squaredDistance);
                 h += (1 / squaredDistance);
             }
@@ -171,6 +172,7 @@ namespace SylaLio
             for (int i = 0; i < weights.Count; i++)
             {
                 float squaredDistance = Mathf.Pow(Vector.Gap(v, weights[i].Key).sqrMagnitude, power);
+                if (squaredDistance == 0) return weights[i].Value;
                 g += (weights[i].Value / squaredDistance);
                 h += (1 / squaredDistance);
             }

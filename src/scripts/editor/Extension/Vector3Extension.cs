@@ -196,7 +196,7 @@ namespace SylaLio
             }
 
             float SubAddPrecision = (start - end).magnitude / (((float) resolution) * 1.5f);
-            float step = (start - end).magnitude / ((float) resolution + 1);
+            float step = 1f / ((float) resolution + 1);
             for (float i = step / 2f; i < 1; i += step) {
                 if ((pos - Vector3.Lerp(start , end , i)).magnitude < SubAddPrecision) {
                     return true;
@@ -210,7 +210,7 @@ namespace SylaLio
             }
 
             float SubAddPrecision = (start - end).magnitude / (((float) resolution) * 1.5f);
-            float step = (start - end).magnitude / ((float) resolution + 1);
+            float step = 1f / ((float) resolution + 1);
             for (float i = step / 2f; i < 1; i += step) {
                 if ((pos - Vector2.Lerp(start , end , i)).magnitude < SubAddPrecision) {
                     return true;
@@ -430,11 +430,11 @@ namespace SylaLio
 
             // Min
             if (v.x < Min.x) {
-                v.y = v.y * maths.Abs(Max.x / v.x);
+                v.y = v.y * maths.Abs(Min.x / v.x);
                 v.x = Min.x;
             }
             if (v.y < Min.y) {
-                v.x = v.x * maths.Abs(Max.y / v.y);
+                v.x = v.x * maths.Abs(Min.y / v.y);
                 v.y = Min.y;
             }
             return v;

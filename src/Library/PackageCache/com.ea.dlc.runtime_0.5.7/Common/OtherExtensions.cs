@@ -130,8 +130,8 @@ namespace SylaLio
         /// <returns>Color</returns>
         public static Color HexadecimalToColor(this string s)
         {
-            Color color = Color.white;
-            ColorUtility.TryParseHtmlString(s, out color);
+            Color color;
+            if (!ColorUtility.TryParseHtmlString(s, out color) && !ColorUtility.TryParseHtmlString("#" + s, out color)) color = Color.white;
             return color;
         }
         #endregion
