@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using BrataVex.FantasyRPG;
 using SylaLio;
 using TMPro;
@@ -68,6 +69,20 @@ public class ToysAimTests : Scene
 		Input.SetKey(KeyCode.Space, true);
 		Step(1, .125f);
 		Line(r.lr, -1, 0, -.9f, 0);
+	}
+
+	// The circle starts on the player's own collider: that one is not hit, the wall is, and the aim loop ends.
+	[Theory, InlineData(false), InlineData(true)]
+	public void AimLinesStartingOnTheirOwnColliderEnd(bool line)
+	{
+		Cam(); Wall(3, 0, 1, 10); Mouse(5, 0);
+		var c = Make<CircleCollider2D>("Player");
+		c.gameObject.layer = 8;
+		var lr = c.gameObject.AddComponent<LineRenderer>();
+		if (line) { var l = c.gameObject.AddComponent<ReflectLine>(); l.lr = lr; l.lm = 1 << 8; l.maxDist = .5f; }
+		else { var r = c.gameObject.AddComponent<Reflect>(); r.lr = lr; r.lm = 1 << 8; r._loadUnitsPerSecond = 1; r.maxDist = 25; Input.SetKey(KeyCode.Space, true); }
+		Assert.True(Task.Run(() => Step(2, .3f)).Wait(3000), "the aim loop never ends");
+		Near(new Vector3(2, 0), lr.GetPosition(1)); // 2.5 units, to the wall
 	}
 
 	[Fact]
@@ -271,6 +286,24 @@ public class ToysUiTests : Scene
 	}
 
 	[Fact]
+	public void SetTextAgainWhileFadingTakesOverAndEndsInTheTextsColour()
+	{
+		var text = Make<Text>();
+		var mesh = Make<TextMesh>();
+		text.color = mesh.color = Color.red;
+		Step(1, .125f);
+		text.SetText("B", .5f); mesh.SetText("B", .5f);
+		Step(1, .125f);
+		float a = text.color.a;
+		text.SetText("C", .5f); mesh.SetText("C", .5f);
+		Assert.InRange(text.color.a, 0, a);
+		Step(12, .125f);
+		Assert.Equal(("C", "C"), (text.text, mesh.text));
+		Assert.Equal(Color.red, text.color);
+		Assert.Equal(Color.red, mesh.color);
+	}
+
+	[Fact]
 	public void ToggleGroupCountsAndGetsItsToggles()
 	{
 		var g = Make<ToggleGroup>();
@@ -416,7 +449,6 @@ public class ToysRenderTests : Scene
 		rt.quality = .5f;
 		rt.material = Mat("Mirror");
 		Step();
-		if (!hasTexture) { Assert.Null(cam.targetTexture); return; }
 		Assert.Equal((960, 540), (cam.targetTexture.width, cam.targetTexture.height));
 		Assert.Same(cam.targetTexture, rt.material.GetTexture("_Reflections"));
 		Screen.SetResolution(800, 600, false);

@@ -37,7 +37,7 @@ public class Reflect : MonoBehaviour
         if (Input.GetKey(KeyCode.Space))
         {
             var time = Time.unscaledTime - stamp;
-            float currDist = (((time * time) + 0.01f) * _loadUnitsPerSecond) * maxDist;
+            float currDist = (((time * time) + 0.01f) * _loadUnitsPerSecond).Clamp01() * maxDist;
 
             var cam = Camera.main;
             var pos = transform.position;
@@ -49,6 +49,8 @@ public class Reflect : MonoBehaviour
 
             points.Add(transform.position);
 
+            var startInColliders = Physics2D.queriesStartInColliders;
+            Physics2D.queriesStartInColliders = false;
             while (currDist>0)
             {
                 var hit = Physics2D.CircleCast(pos, radius, dir, currDist, lm);
@@ -66,6 +68,7 @@ public class Reflect : MonoBehaviour
                     break;
                 }
             }
+            Physics2D.queriesStartInColliders = startInColliders;
             points.Add(points[^1] + dir*currDist);
         }
 

@@ -27,8 +27,8 @@ namespace SylaLio
                 if (camera.targetTexture != null)
                 {
                     camera.targetTexture.Release();
-                    camera.targetTexture = value;
                 }
+                camera.targetTexture = value;
                 if (material)
                 {
                     material.SetTexture(matValue, renderTexture);

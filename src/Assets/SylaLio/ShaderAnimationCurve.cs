@@ -14,11 +14,12 @@ namespace SylaLio
         public ShaderCurveElement[] elements;
         public ShaderRandomElement[] randomize;
         public ShaderElement[] parameters;
+        Material copy;
         private void OnEnable()
         {
             if (copyTo != null && material != null)
             {
-                material = new Material(material);
+                if (material != copy) material = copy = new Material(material);
                 copyTo.sharedMaterial = material;
             }
             if (randomizeTime)

@@ -67,6 +67,8 @@ namespace SylaLio {
 			float _maxDist=maxDist*(target-transform.position).magnitude;
 		points=new List<Vector3>();		//Linerenderer points is a list
 		points.Add(transform.position);	//Beginning point is player
+		bool startInColliders=Physics2D.queriesStartInColliders;
+		Physics2D.queriesStartInColliders=false;	//Colliders the circle starts in (the player's own, a wall it touches) are not hit
 		while(_maxDist>0 && Physics2D.CircleCast(pos, radius, dir, _maxDist, lm).collider!=null){		//Cast a circle of the given radius while there is distance left and something is hit
 			RaycastHit2D hit=Physics2D.CircleCast(pos, radius, dir, _maxDist, lm);		//Info about the hit: collider, point, normal, centroid
 			points.Add((useCentroids||Input.GetMouseButtonDown(0))?hit.centroid:hit.point);//Centroid of the cast when centroids are used or the mouse button is pressed, else the exact hit point
@@ -74,6 +76,7 @@ namespace SylaLio {
 			_maxDist-=((Vector2)pos-hit.centroid).magnitude;		//Remaining distance, reduced by the distance travelled to the centroid
 			pos=hit.centroid+hit.normal*.01f;	//Continue casting from the centroid, pushed slightly along the hit normal
 		}
+		Physics2D.queriesStartInColliders=startInColliders;
 			if(Input.GetMouseButtonDown(0) && !isMoving){		//If button is pressed
 				StartCoroutine(Movement());		//Start Cooroutine
 			}else{

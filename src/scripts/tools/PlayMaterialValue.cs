@@ -45,9 +45,9 @@ namespace SylaLio
             if (material)
                 v0 = material.GetFloat(materialValueName);
             if (renderer)
-                v0 = renderer.materials[0].GetFloat(materialValueName);
+                v0 = renderer.materials[materialIndex >= 0 ? maths.loop(materialIndex, renderer.materials.Length) : 0].GetFloat(materialValueName);
             if (sharedRenderer)
-                v0 = sharedRenderer.sharedMaterials[0].GetFloat(materialValueName);
+                v0 = sharedRenderer.sharedMaterials[materialIndex >= 0 ? maths.loop(materialIndex, sharedRenderer.sharedMaterials.Length) : 0].GetFloat(materialValueName);
 
             if (v0 <= tMin || v0 >= tMax)
                 v0 = reversed ? tMax : tMin;

@@ -285,6 +285,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => Coroutine.NameOf(c.root) == methodName);
+		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 	}
 

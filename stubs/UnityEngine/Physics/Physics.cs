@@ -40,9 +40,14 @@ namespace UnityEngine
 
 		public static Vector2 gravity { get => defaultGravity; }
 
+		public static bool queriesStartInColliders { get; set; } = true;
+
+		internal static void ResetStatics() => queriesStartInColliders = true;
+
 		// Sweeps a circle from origin along direction, up to distance, and gives the nearest hit among the enabled
 		// box and circle colliders on active objects whose layer is in layerMask. A collider the circle overlaps
-		// at its start is hit at distance 0, with the normal against the direction.
+		// at its start is hit at distance 0, with the normal against the direction (none when queriesStartInColliders
+		// is false).
 		public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction,
 			float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -94,7 +99,7 @@ namespace UnityEngine
 			{
 				normal = -d;
 				point = m.magnitude <= R ? o : c + m.normalized * R;
-				return true;
+				return queriesStartInColliders;
 			}
 			float b = Vector2.Dot(m, d);
 			if (b >= 0f) return false;
@@ -122,7 +127,7 @@ namespace UnityEngine
 			{
 				normal = -d;
 				point = c + axisX * closest.x + axisY * closest.y;
-				return true;
+				return queriesStartInColliders;
 			}
 
 			// The grown box's slabs.

@@ -101,6 +101,7 @@ namespace UnityEngine
 			SpriteRenderer.ResetStatics();
 			Gizmos.color = Color.white;
 			EventSystem.ResetStatics();
+			Physics2D.ResetStatics();
 		}
 	}
 }

@@ -10,25 +10,31 @@ namespace SylaLio
     public static class UIExtensions
     {
         private static FieldInfo _toggleListMember;
+        // The running text transition of each text, and the colour it started from, kept when a new one takes over.
+        private static readonly Dictionary<Component, (IEnumerator routine, Color origin)> _textTransitions = new Dictionary<Component, (IEnumerator, Color)>();
 
         #region Text
 
         public static void SetText(this Text textComponent, string newText, float time = .3f)
         {
-            textComponent.StartCoroutine(TextTransition(textComponent, newText, time));
+            if (_textTransitions.TryGetValue(textComponent, out var running)) textComponent.StopCoroutine(running.routine);
+            var routine = TextTransition(textComponent, newText, time);
+            _textTransitions[textComponent] = (routine, running.routine != null ? running.origin : textComponent.color);
+            textComponent.StartCoroutine(routine);
         }
 
         public static IEnumerator TextTransition(Text textComponent, string newText, float time = .3f)
         {
             float dt = 0f;
-            Color origin = textComponent.color;
+            Color from = textComponent.color;
+            Color origin = _textTransitions.TryGetValue(textComponent, out var running) ? running.origin : from;
             Color target = origin;
             target.a = 0f;
 
             while (dt < 1f)
             {
                 dt = Mathf.Clamp01(dt + Time.deltaTime / time);
-                textComponent.color = Color.Lerp(origin, target, Easer.Ease(dt, EaseType.InOut, EaseFunc.Quart));
+                textComponent.color = Color.Lerp(from, target, Easer.Ease(dt, EaseType.InOut, EaseFunc.Quart));
                 yield return null;
             }
 
@@ -39,24 +45,29 @@ namespace SylaLio
                 textComponent.color = Color.Lerp(origin, target, Easer.Ease(dt, EaseType.InOut, EaseFunc.Quart));
                 yield return null;
             }
+            _textTransitions.Remove(textComponent);
         }
 
         public static void SetText(this TextMesh textComponent, string newText, float time = .3f)
         {
-            Singleton<SingletonCoroutineHandler>.Instance.StartCoroutine(TextTransition(textComponent, newText, time));
+            if (_textTransitions.TryGetValue(textComponent, out var running)) Singleton<SingletonCoroutineHandler>.Instance.StopCoroutine(running.routine);
+            var routine = TextTransition(textComponent, newText, time);
+            _textTransitions[textComponent] = (routine, running.routine != null ? running.origin : textComponent.color);
+            Singleton<SingletonCoroutineHandler>.Instance.StartCoroutine(routine);
         }
 
         public static IEnumerator TextTransition(TextMesh textComponent, string newText, float time = .3f)
         {
             float dt = 0f;
-            Color origin = textComponent.color;
+            Color from = textComponent.color;
+            Color origin = _textTransitions.TryGetValue(textComponent, out var running) ? running.origin : from;
             Color target = origin;
             target.a = 0f;
 
             while (dt < 1f)
             {
                 dt = Mathf.Clamp01(dt + Time.deltaTime / time);
-                textComponent.color = Color.Lerp(origin, target, Easer.Ease(dt, EaseType.InOut, EaseFunc.Quart));
+                textComponent.color = Color.Lerp(from, target, Easer.Ease(dt, EaseType.InOut, EaseFunc.Quart));
                 yield return null;
             }
 
@@ -67,6 +78,7 @@ namespace SylaLio
                 textComponent.color = Color.Lerp(origin, target, Easer.Ease(dt, EaseType.InOut, EaseFunc.Quart));
                 yield return null;
             }
+            _textTransitions.Remove(textComponent);
         }
 
         #endregion
