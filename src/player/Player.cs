@@ -150,9 +150,9 @@ public class Player : TileMover
                         TransitionTo(t);
                         if (onPlayerAct != null) onPlayerAct(this, t);
 
-                        var a = t.position - transform.position;
-                        a.y = 0;
-                        _charachterMode.transform.rotation = Quaternion.LookRotation(a);
+                        var facing = t.position - transform.position;
+                        facing.y = 0;
+                        _charachterMode.transform.rotation = Quaternion.LookRotation(facing);
                     }
                     else
                     {
@@ -204,13 +204,13 @@ public class Player : TileMover
 
     }
 
-    public virtual void AttackTo(Tile t, TileTarget tarPath)
+    public virtual void AttackTo(Tile t, TileTarget target)
     {
         poses = null;
         TransitionTo(t, () =>
         {
             onto = GetTileOn();
-            Attack(tarPath);
+            Attack(target);
         });
     }
 
@@ -503,8 +503,8 @@ public class Player : TileMover
                         var pickable = otherMover.GetComponent<TilePickable>();
                         if (!interactableMovers.ContainsKey(lastTile) && pickable)
                             interactableMovers.Add(lastTile, new KeyValuePair<TilePickable, Vector3[]>(pickable, movements.ToArray()));
-                        else if (!targetsMovers.ContainsKey(lastTile) && otherMover.TryGetComponent(out TileTarget trget))
-                            targetsMovers.Add(lastTile, new KeyValuePair<TileTarget, Vector3[]>(trget, movements.ToArray()));
+                        else if (!targetsMovers.ContainsKey(lastTile) && otherMover.TryGetComponent(out TileTarget target))
+                            targetsMovers.Add(lastTile, new KeyValuePair<TileTarget, Vector3[]>(target, movements.ToArray()));
 
                     }
                 }
