@@ -102,8 +102,8 @@ namespace SylaLio {
 				return false;
 			}
 			t=adjacents[angle];
-			var b=TileMover.IsUsed(t,out mover);
-			if(t && t.enabled && !b){
+			var used=TileMover.IsUsed(t,out mover);
+			if(t && t.enabled && !used){
 				if(!checkStored || !TileMover.IsStored(t,out mover)){							// If dir isn't used
 					return t.gameObject.activeSelf || TileManager.Instance.useDisabledTileObjects;
 				}
@@ -122,12 +122,12 @@ namespace SylaLio {
 		[Button(false)]
 		public void Highlight(bool b, bool isImpact=false){
 			if(sr){
-				sr.color=b? (isImpact?Color.red : dCol) : new Color(0,0,0,0.1f);
+				sr.color=b? (isImpact?Color.red : highlightColor) : new Color(0,0,0,0.1f);
 			}
 			OnHighlight.Invoke(b);
 		}
 		
-		private Color dCol{			//Color component of highlight
+		private Color highlightColor{			//Color component of highlight
 			get{
 				if(Player.currentPlayer==null){
 				return new Color(0,0.5f, 1);
