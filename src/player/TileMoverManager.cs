@@ -15,7 +15,7 @@ public class TileMoverManager : Singleton<TileMoverManager>
         if (movers.Count == 0)
             return;
 
-        movers = movers.OrderBy(x => x.initiative*100000 + 5000 + ((float)x.subInitiaive / 10f)).ToList();
+        movers = movers.OrderBy(x => x.initiative*100000 + 5000 + (x.subInitiaive / 10f)).ToList();
 
         if (!current)
         {

@@ -115,7 +115,7 @@ namespace SylaLio {
 			if(!TileManager.IsInitialized){return;}
 			adjacents=new Tile[TileManager.Instance.tileSides];	//One adjacent tile per side
 			for(int i=0; i<adjacents.Length; i++){					//for each 
-				adjacents[i]=GetTileAt(transform.position + WayExtension.WayDir((float)i/(float)adjacents.Length*360), false, false);
+				adjacents[i]=GetTileAt(transform.position + WayExtension.WayDir((float)i/adjacents.Length*360), false, false);
 			}
 		}
 
