@@ -157,7 +157,7 @@ public class GameTests : Scene
 		Assert.Equal(0, health.health);
 		Assert.True(e == null);
 		Assert.DoesNotContain(e, TileMover.movers);
-		Assert.Empty(TileTarget.target);
+		Assert.Empty(TileTarget.targets);
 	}
 
 	[Fact]

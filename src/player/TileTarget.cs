@@ -4,16 +4,16 @@ using UnityEngine;
 [RequireComponent(typeof(TileMover))]
 public class TileTarget : MonoBehaviour
 {
-    public static List<TileTarget> target = new List<TileTarget>();
+    public static List<TileTarget> targets = new List<TileTarget>();
 
     private void OnEnable()
     {
-        target.Add(this);
+        targets.Add(this);
     }
 
     private void OnDisable()
     {
-        target.Remove(this);
+        targets.Remove(this);
     }
 
     public void Targeted(bool isTargeted, Player player)
