@@ -5,8 +5,6 @@ using UnityEngine.UI;
 
 namespace SylaLio.Fade
 {
-    using Easing;
-
     public class FadeManager : Singleton<FadeManager>
     {
     	private static Dictionary<Renderer,fadinRenderer> renderers = new Dictionary<Renderer, fadinRenderer>();

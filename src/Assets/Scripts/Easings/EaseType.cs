@@ -44,8 +44,3 @@ public struct Vector2EaseFunc
 {
     public EaseFunc x, y;
 }
-
-namespace SylaLio.Easing
-{
-    // The easings stand in the global namespace, as Easer.cs reads them; this is the namespace that FadeManager's "using Easing;" names.
-}
