@@ -3,14 +3,13 @@ using System;
 
 public static class Easer
 {
-    public static float Map(float _value, float amin, float amax, float bmin, float bmax)
+    public static float Map(float value, float amin, float amax, float bmin, float bmax)
     {
 
         amax -= amin;
-        _value -= amin;
+        value -= amin;
         bmax -= bmin;
-        float value = _value * bmax / amax + bmin;
-        return value;
+        return value * bmax / amax + bmin;
     }
     public static float EaseBrush(float t, float bandWidth = 0.2f, EaseType _easeType = EaseType.InOut, EaseFunc _easeFunc = EaseFunc.Quart)
     {
