@@ -77,9 +77,9 @@ public static class Easer
 	{
 		return new Vector3 (Ease (t, v3t.x, v3f.x), Ease (t, v3t.y, v3f.y), Ease (t, v3t.z, v3f.z));
 	}
-	public static Vector2 Ease (float t, Vector2EaseType v3t, Vector2EaseFunc v3f)
+	public static Vector2 Ease (float t, Vector2EaseType v2t, Vector2EaseFunc v2f)
 	{
-		return new Vector2 (Ease (t, v3t.x, v3f.x), Ease (t, v3t.y, v3f.y));
+		return new Vector2 (Ease (t, v2t.x, v2f.x), Ease (t, v2t.y, v2f.y));
 	}
 
 	public static float DoEaseFunc (float t, EaseFunc _easeFunc = EaseFunc.Quart)
