@@ -15,8 +15,8 @@ namespace SylaLio.Fade
             alphaOnly;
         public fadinRenderer(
             Renderer r,
-            Color[] startFill,
-            Color[] endFill,
+            Color[] startColors,
+            Color[] endColors,
             float time,
             float delay,
             bool ease,
@@ -26,8 +26,8 @@ namespace SylaLio.Fade
         {
             this.t = -delay / time;
             this.materials = r.materials;
-            this.startColors = startFill;
-            this.endColors = endFill;
+            this.startColors = startColors;
+            this.endColors = endColors;
             this.time = time;
             this.ease = ease;
             this.ignoreTimeScale = ignoreTimeScale;
@@ -46,8 +46,8 @@ namespace SylaLio.Fade
             ignoreTimeScale,
             alphaOnly;
         public fadinGraphic(
-            Color startFill,
-            Color endFill,
+            Color startColor,
+            Color endColor,
             float time,
             float delay,
             bool ease,
@@ -56,8 +56,8 @@ namespace SylaLio.Fade
         )
         {
             this.t = -delay / time;
-            this.startColor = startFill;
-            this.endColor = endFill;
+            this.startColor = startColor;
+            this.endColor = endColor;
             this.time = time;
             this.ease = ease;
             this.ignoreTimeScale = ignoreTimeScale;
