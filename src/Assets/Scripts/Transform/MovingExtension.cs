@@ -14,7 +14,7 @@ namespace SylaLio.TimeExtension
         {
             if (!t)
                 return true;
-            float amt = EaserExtension.Ease(((Time.time) - fromTime) / (targetTime - (fromTime)), EaseType.InOut, EaseFunc.Quart);
+            float amt = EaserExtension.Ease((Time.time - fromTime) / (targetTime - fromTime), EaseType.InOut, EaseFunc.Quart);
             if (isLocal) { t.localPosition = Vector3.Lerp(oposition, position, amt); t.localRotation = Quaternion.Slerp(orotation, rotation, amt); }
             else t.SetPositionAndRotation(
                 Vector3.Lerp(oposition, position, amt),
@@ -68,7 +68,7 @@ namespace SylaLio.TimeExtension
         {
             if (!t)
                 return true;
-            float amt = EaserExtension.Ease(((Time.time) - fromTime) / (targetTime - (fromTime)), EaseType.InOut, EaseFunc.Quart);
+            float amt = EaserExtension.Ease((Time.time - fromTime) / (targetTime - fromTime), EaseType.InOut, EaseFunc.Quart);
             if (isLocal) { t.localPosition = Vector3.Lerp(oposition, position, amt); t.localRotation = Quaternion.Slerp(orotation, rotation, amt); }
             else t.SetPositionAndRotation(
                 Vector3.Lerp(oposition, position, amt),
