@@ -59,14 +59,14 @@ namespace SylaLio.Transforms
                     rem.Add(kv.Key);
                     continue;
                 }
-                List<trMod> r = new List<trMod>();
+                List<trMod> done = new List<trMod>();
                 for (int i = 0; i < kv.Value.Count; i++)
                 {
                     trMod m = kv.Value[i];
                     m.t += (m.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) / (m.t >= 0 ? m.time : 1);
                     if (m.t >= 1)
                     {
-                        r.Add(m);
+                        done.Add(m);
                         if (kv.Value.Count > i + 1)
                             kv.Value[i + 1].start = kv.Value[i + 1].local ? kv.Key.localPosition : kv.Key.position;
                     }
@@ -82,11 +82,11 @@ namespace SylaLio.Transforms
                         else
                             m.start = Vector3.Lerp(kv.Value[i - 1].start, kv.Value[i - 1].end, kv.Value[i - 1].ease ? Easer.Ease(kv.Value[i - 1].t) : kv.Value[i - 1].t);
                         for (int j = 0; j < i; j++)
-                            if (!r.Contains(kv.Value[j]))
-                                r.Add(kv.Value[j]);
+                            if (!done.Contains(kv.Value[j]))
+                                done.Add(kv.Value[j]);
                     }
                 }
-                foreach (var i in r)
+                foreach (var i in done)
                     try
                     {
                         kv.Value.Remove(i);
