@@ -4,18 +4,18 @@ namespace SylaLio
 {
     public class InFrontOfCamera : MoreBehaviour
     {
-        Transform c;
+        Transform cameraTransform;
         public float distance = 2.25f;
         private void LateUpdate()
         {
-            if (!c)
+            if (!cameraTransform)
             {
-                if (Camera.main) c = Camera.main.transform;
+                if (Camera.main) cameraTransform = Camera.main.transform;
                 return;
             }
 
-            transform.position = c.TransformPoint(new Vector3(0, 0, distance));
-            transform.rotation = Quaternion.Euler(0, 180, 0) * c.rotation;
+            transform.position = cameraTransform.TransformPoint(new Vector3(0, 0, distance));
+            transform.rotation = Quaternion.Euler(0, 180, 0) * cameraTransform.rotation;
 
         }
     }
