@@ -21,12 +21,12 @@ namespace SylaLio
         // Update is called once per frame
         void Update()
         {
-            float _size = ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale;
+            float phase = ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale;
 
             this.transform.localScale = new Vector3(
-                _x ? origin.x + a * Mathf.Sin(Time.time * t + _size) : transform.localScale.x,
-                _y ? origin.y + a * Mathf.Sin(Time.time * t + _size) : transform.localScale.y,
-                _z ? origin.z + a * Mathf.Sin(Time.time * t + _size) : transform.localScale.z
+                _x ? origin.x + a * Mathf.Sin(Time.time * t + phase) : transform.localScale.x,
+                _y ? origin.y + a * Mathf.Sin(Time.time * t + phase) : transform.localScale.y,
+                _z ? origin.z + a * Mathf.Sin(Time.time * t + phase) : transform.localScale.z
             );
         }
     }

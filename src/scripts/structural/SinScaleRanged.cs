@@ -20,12 +20,12 @@ namespace SylaLio
         // Update is called once per frame
         void Update()
         {
-            float _size = maths.pSin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
+            float wave = maths.pSin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
 
             this.transform.localScale = new Vector3(
-                _x ? Mathf.Lerp(vMin.x, vMax.x, _size) : transform.localScale.x,
-                _y ? Mathf.Lerp(vMin.y, vMax.y, _size) : transform.localScale.y,
-                _z ? Mathf.Lerp(vMin.z, vMax.z, _size) : transform.localScale.z
+                _x ? Mathf.Lerp(vMin.x, vMax.x, wave) : transform.localScale.x,
+                _y ? Mathf.Lerp(vMin.y, vMax.y, wave) : transform.localScale.y,
+                _z ? Mathf.Lerp(vMin.z, vMax.z, wave) : transform.localScale.z
             );
         }
     }

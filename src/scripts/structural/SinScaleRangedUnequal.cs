@@ -20,15 +20,15 @@ namespace SylaLio
         // Update is called once per frame
         void Update()
         {
-            Vector3 _size = new Vector3(
+            Vector3 wave = new Vector3(
             maths.pSin(Time.time * t + (_xPosAffect ? this.transform.position.x : 0f) * posAffectScale),
             maths.pSin(Time.time * t + (_yPosAffect ? this.transform.position.y : 0f) * posAffectScale),
             maths.pSin(Time.time * t + (_zPosAffect ? this.transform.position.z : 0f) * posAffectScale));
 
             this.transform.localScale = new Vector3(
-                _x ? Mathf.Lerp(vMin.x, vMax.x, _size.x) : transform.localScale.x,
-                _y ? Mathf.Lerp(vMin.y, vMax.y, _size.y) : transform.localScale.y,
-                _z ? Mathf.Lerp(vMin.z, vMax.z, _size.z) : transform.localScale.z
+                _x ? Mathf.Lerp(vMin.x, vMax.x, wave.x) : transform.localScale.x,
+                _y ? Mathf.Lerp(vMin.y, vMax.y, wave.y) : transform.localScale.y,
+                _z ? Mathf.Lerp(vMin.z, vMax.z, wave.z) : transform.localScale.z
             );
         }
     }

@@ -21,12 +21,12 @@ namespace SylaLio
         // Update is called once per frame
         void Update()
         {
-            float _size = Mathf.Sin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
+            float wave = Mathf.Sin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
 
             this.transform.localEulerAngles = new Vector3(
-                _x ? origin.x + a * _size : transform.localEulerAngles.x,
-                _y ? origin.y + a * _size : transform.localEulerAngles.y,
-                _z ? origin.z + a * _size : transform.localEulerAngles.z
+                _x ? origin.x + a * wave : transform.localEulerAngles.x,
+                _y ? origin.y + a * wave : transform.localEulerAngles.y,
+                _z ? origin.z + a * wave : transform.localEulerAngles.z
             );
         }
     }

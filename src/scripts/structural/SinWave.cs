@@ -24,16 +24,16 @@ namespace SylaLio
         // Update is called once per frame
         void Update()
         {
-            float _size = 0f;
+            float phase = 0f;
             if (!isAffectedByWorldPos || transform.parent == null)
-                _size = ((_xPosAffect ? origin.x : 0f) + (_yPosAffect ? origin.y : 0f) + (_zPosAffect ? origin.z : 0f)) * posAffectScale;
+                phase = ((_xPosAffect ? origin.x : 0f) + (_yPosAffect ? origin.y : 0f) + (_zPosAffect ? origin.z : 0f)) * posAffectScale;
             else
-                _size = ((_xPosAffect ? transform.parent.TransformPoint(origin).x : 0f) + (_yPosAffect ? transform.parent.TransformPoint(origin).y : 0f) + (_zPosAffect ? transform.parent.TransformPoint(origin).z : 0f)) * posAffectScale;
+                phase = ((_xPosAffect ? transform.parent.TransformPoint(origin).x : 0f) + (_yPosAffect ? transform.parent.TransformPoint(origin).y : 0f) + (_zPosAffect ? transform.parent.TransformPoint(origin).z : 0f)) * posAffectScale;
 
             this.transform.localPosition = new Vector3(
-                _x ? origin.x + a * Mathf.Sin(Time.time * t + _size) : transform.localPosition.x,
-                _y ? origin.y + a * Mathf.Sin(Time.time * t + _size) : transform.localPosition.y,
-                _z ? origin.z + a * Mathf.Sin(Time.time * t + _size) : transform.localPosition.z
+                _x ? origin.x + a * Mathf.Sin(Time.time * t + phase) : transform.localPosition.x,
+                _y ? origin.y + a * Mathf.Sin(Time.time * t + phase) : transform.localPosition.y,
+                _z ? origin.z + a * Mathf.Sin(Time.time * t + phase) : transform.localPosition.z
             );
         }
     }
