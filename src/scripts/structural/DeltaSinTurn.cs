@@ -21,14 +21,14 @@ namespace SylaLio
 
         void LateUpdate()
         {
-            float b0 = Mathf.Sin((Time.time - Time.deltaTime) * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
-            float b = Mathf.Sin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
+            float previousWave = Mathf.Sin((Time.time - Time.deltaTime) * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
+            float wave = Mathf.Sin(Time.time * t + ((_xPosAffect ? this.transform.position.x : 0f) + (_yPosAffect ? this.transform.position.y : 0f) + (_zPosAffect ? this.transform.position.z : 0f)) * posAffectScale);
 
-            transform.Rotate(new Vector3(_x ? a * b : transform.localEulerAngles.x,
-                _y ? a * b : transform.localEulerAngles.y,
-                _z ? a * b : transform.localEulerAngles.z) - new Vector3(_x ? a * b0 : transform.localEulerAngles.x,
-                _y ? a * b0 : transform.localEulerAngles.y,
-                _z ? a * b0 : transform.localEulerAngles.z), space);
+            transform.Rotate(new Vector3(_x ? a * wave : transform.localEulerAngles.x,
+                _y ? a * wave : transform.localEulerAngles.y,
+                _z ? a * wave : transform.localEulerAngles.z) - new Vector3(_x ? a * previousWave : transform.localEulerAngles.x,
+                _y ? a * previousWave : transform.localEulerAngles.y,
+                _z ? a * previousWave : transform.localEulerAngles.z), space);
         }
     }
 }
