@@ -18,26 +18,26 @@ namespace SylaLio
         {
             if (target) {
 
-                Vector3 r = target.position;
+                Vector3 targetPosition = target.position;
 
                 if (fixTargetKeepsLastPos)
-                    fixTarget = r;
+                    fixTarget = targetPosition;
 
-                if (transform.position == r)
+                if (transform.position == targetPosition)
                     transform.localRotation = Quaternion.identity;
                 
                 else
-                if (lockY) transform.LookHorizontal(r);
-                else transform.LookAt(r);
+                if (lockY) transform.LookHorizontal(targetPosition);
+                else transform.LookAt(targetPosition);
                 
                 transform.localEulerAngles += correction;
             }
             else if (lookAtFixTarget)
             {
-                Vector3 r = fixTarget;
+                Vector3 targetPosition = fixTarget;
 
-                if (lockY) transform.LookHorizontal(r);
-                else transform.LookAt(r);
+                if (lockY) transform.LookHorizontal(targetPosition);
+                else transform.LookAt(targetPosition);
                 
                 transform.localEulerAngles += correction;
             }
