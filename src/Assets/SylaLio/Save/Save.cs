@@ -14,18 +14,18 @@ namespace SylaLio
 
         public static T Deserialize<T>(string ser)
         {
-            return (T)JsonUtility.FromJson<T>(ser);
+            return JsonUtility.FromJson<T>(ser);
         }
 
         public static void Save<T>(T obj, string fileName)
         {
             try
             {
-                using (StreamWriter d = new StreamWriter(new FileStream(Path.Combine(Application.persistentDataPath, fileName), FileMode.Create)))
+                using (StreamWriter writer = new StreamWriter(new FileStream(Path.Combine(Application.persistentDataPath, fileName), FileMode.Create)))
                 {
                     string ser = Serialize<T>(obj);
-                    d.Write(ser);
-                    d.Dispose();
+                    writer.Write(ser);
+                    writer.Dispose();
                 }
             }
             catch (System.Exception e)
@@ -38,13 +38,13 @@ namespace SylaLio
         {
             if (System.IO.File.Exists(Path.Combine(Application.persistentDataPath, fileName)))
             {
-                using (StreamReader d = new StreamReader(new FileStream(Path.Combine(Application.persistentDataPath, fileName), FileMode.Open)))
+                using (StreamReader reader = new StreamReader(new FileStream(Path.Combine(Application.persistentDataPath, fileName), FileMode.Open)))
                 {
                     try
                     {
-                        string json = d.ReadToEnd();
+                        string json = reader.ReadToEnd();
                         t = Deserialize<T>(json);
-                        d.Dispose();
+                        reader.Dispose();
                         return true;
                     }
                     catch (System.Exception)
