@@ -147,18 +147,18 @@ namespace SylaLio
         {
             if (weights == null || weights.Count == 0) return 0;
 
-            float g = 0;
-            float h = 0; // "weightsum"
+            float weightedSum = 0;
+            float weightSum = 0;
 
             for (int i = 0; i < weights.Count; i++)
             {
                 float squaredDistance = Vector.Gap(v, weights[i].Key).sqrMagnitude;
                 if (squaredDistance == 0) return weights[i].Value;
-                g += (weights[i].Value / squaredDistance);
-                h += (1 / squaredDistance);
+                weightedSum += (weights[i].Value / squaredDistance);
+                weightSum += (1 / squaredDistance);
             }
 
-            return g / h;
+            return weightedSum / weightSum;
         }
 
         public static float InverseDistanceWeight(this Vector3 v, List<KeyValuePair<Vector3, float>> weights, float power)
@@ -166,18 +166,18 @@ namespace SylaLio
             if (power == 0 || weights == null || weights.Count == 0) return 0;
             if (power == 1) return InverseDistanceWeight(v, weights);
 
-            float g = 0;
-            float h = 0; // "weightsum"
+            float weightedSum = 0;
+            float weightSum = 0;
 
             for (int i = 0; i < weights.Count; i++)
             {
-                float squaredDistance = Mathf.Pow(Vector.Gap(v, weights[i].Key).sqrMagnitude, power);
-                if (squaredDistance == 0) return weights[i].Value;
-                g += (weights[i].Value / squaredDistance);
-                h += (1 / squaredDistance);
+                float poweredDistance = Mathf.Pow(Vector.Gap(v, weights[i].Key).sqrMagnitude, power);
+                if (poweredDistance == 0) return weights[i].Value;
+                weightedSum += (weights[i].Value / poweredDistance);
+                weightSum += (1 / poweredDistance);
             }
 
-            return g / h;
+            return weightedSum / weightSum;
         }
 
         public static Vector3 LerpOver(this Vector3[] v, float t)
