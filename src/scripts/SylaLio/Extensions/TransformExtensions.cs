@@ -123,10 +123,10 @@ namespace SylaLio
         /// <summary>
         /// From world/absolute space to local space : point
         /// </summary>
-        public static Vector3 ToLocalPoint(this Transform mb, Vector3 point)
+        public static Vector3 ToLocalPoint(this Transform transform, Vector3 point)
         {
-            if (mb.parent == null) return point;
-            return mb.parent.InverseTransformPoint(point);
+            if (transform.parent == null) return point;
+            return transform.parent.InverseTransformPoint(point);
         }
 
         /// <summary>
@@ -140,44 +140,44 @@ namespace SylaLio
         /// <summary>
         /// From world/absolute space to local space : direction
         /// </summary>
-        public static Vector3 ToLocalDirection(this Transform mb, Vector3 point)
+        public static Vector3 ToLocalDirection(this Transform transform, Vector3 direction)
         {
-            if (mb.parent == null) return point;
-            return mb.parent.InverseTransformDirection(point);
+            if (transform.parent == null) return direction;
+            return transform.parent.InverseTransformDirection(direction);
         }
 
         /// <summary>
         /// From world/absolute space to local space : direction
         /// </summary>
-        public static Vector3 ToLocalDirection(this MonoBehaviour mb, Vector3 point)
+        public static Vector3 ToLocalDirection(this MonoBehaviour mb, Vector3 direction)
         {
-            return mb.transform.ToLocalDirection(point);
+            return mb.transform.ToLocalDirection(direction);
         }
 
         /// <summary>
         /// From world/absolute space to local space : vector
         /// </summary>
-        public static Vector3 ToLocalVector(this Transform mb, Vector3 point)
+        public static Vector3 ToLocalVector(this Transform transform, Vector3 vector)
         {
-            if (mb.parent == null) return point;
-            return mb.parent.InverseTransformVector(point);
+            if (transform.parent == null) return vector;
+            return transform.parent.InverseTransformVector(vector);
         }
 
         /// <summary>
         /// From world/absolute space to local space : vector
         /// </summary>
-        public static Vector3 ToLocalVector(this MonoBehaviour mb, Vector3 point)
+        public static Vector3 ToLocalVector(this MonoBehaviour mb, Vector3 vector)
         {
-            return mb.transform.ToLocalVector(point);
+            return mb.transform.ToLocalVector(vector);
         }
 
         /// <summary>
         /// From local space to world/absolute space : point
         /// </summary>
-        public static Vector3 ToWorldPoint(this Transform mb, Vector3 point)
+        public static Vector3 ToWorldPoint(this Transform transform, Vector3 point)
         {
-            if (mb.parent == null) return point;
-            return mb.parent.TransformPoint(point);
+            if (transform.parent == null) return point;
+            return transform.parent.TransformPoint(point);
         }
 
         /// <summary>
@@ -191,35 +191,35 @@ namespace SylaLio
         /// <summary>
         /// From local space to world/absolute space : direction
         /// </summary>
-        public static Vector3 ToWorldDirection(this Transform mb, Vector3 point)
+        public static Vector3 ToWorldDirection(this Transform transform, Vector3 direction)
         {
-            if (mb.parent == null) return point;
-            return mb.parent.TransformDirection(point);
+            if (transform.parent == null) return direction;
+            return transform.parent.TransformDirection(direction);
         }
 
         /// <summary>
         /// From local space to world/absolute space : direction
         /// </summary>
-        public static Vector3 ToWorldDirection(this MonoBehaviour mb, Vector3 point)
+        public static Vector3 ToWorldDirection(this MonoBehaviour mb, Vector3 direction)
         {
-            return mb.transform.ToWorldDirection(point);
+            return mb.transform.ToWorldDirection(direction);
         }
 
         /// <summary>
         /// From local space to world/absolute space : vector
         /// </summary>
-        public static Vector3 ToWorldVector(this Transform mb, Vector3 point)
+        public static Vector3 ToWorldVector(this Transform transform, Vector3 vector)
         {
-            if (mb.parent == null) return point;
-            return mb.parent.TransformVector(point);
+            if (transform.parent == null) return vector;
+            return transform.parent.TransformVector(vector);
         }
 
         /// <summary>
         /// From local space to world/absolute space : vector
         /// </summary>
-        public static Vector3 ToWorldVector(this MonoBehaviour mb, Vector3 point)
+        public static Vector3 ToWorldVector(this MonoBehaviour mb, Vector3 vector)
         {
-            return mb.transform.ToWorldVector(point);
+            return mb.transform.ToWorldVector(vector);
         }
 
         /// <summary>
