@@ -10,10 +10,10 @@ namespace SylaLio
             await Task.Delay(Mathf.RoundToInt(time * 1000f));
             go.SetActive(value);
         }
-        public async static Task SetActive(this Transform go, bool value, float time)
+        public async static Task SetActive(this Transform transform, bool value, float time)
         {
             await Task.Delay(Mathf.RoundToInt(time * 1000f));
-            go.gameObject.SetActive(value);
+            transform.gameObject.SetActive(value);
         }
 
         public static GameObject Duplicate(this Transform transform)
@@ -32,11 +32,11 @@ namespace SylaLio
             return tr.gameObject;
         }
 
-        public static T Duplicate<T>(this T go) where T : MonoBehaviour
+        public static T Duplicate<T>(this T behaviour) where T : MonoBehaviour
         {
-            T dup = GameObject.Instantiate(go.gameObject, go.transform.position, go.transform.rotation, go.transform.parent).GetComponent<T>();
-            dup.transform.localPosition = go.transform.localPosition;
-            dup.transform.localRotation = go.transform.localRotation;
+            T dup = GameObject.Instantiate(behaviour.gameObject, behaviour.transform.position, behaviour.transform.rotation, behaviour.transform.parent).GetComponent<T>();
+            dup.transform.localPosition = behaviour.transform.localPosition;
+            dup.transform.localRotation = behaviour.transform.localRotation;
             return dup;
         }
     }
