@@ -47,29 +47,29 @@ namespace SylaLio
             return i != 0 ? true : false;
         }
 
-        public static bool ToBool(this string i)
+        public static bool ToBool(this string s)
         {
-            return !i.EndsWith("0");
+            return !s.EndsWith("0");
         }
 
         /// <summary>
         /// Transform false in 0 and true in 1
         /// </summary>
-        /// <param name="i">The bool</param>
+        /// <param name="b">The bool</param>
         /// <returns>1 if true else 0</returns>
-        public static char ToChar(this bool i)
+        public static char ToChar(this bool b)
         {
-            return i ? '1' : '0';
+            return b ? '1' : '0';
         }
 
         /// <summary>
         /// Transform 0 in false and other digit in true
         /// </summary>
-        /// <param name="i">The int</param>
+        /// <param name="c">The char</param>
         /// <returns>True if not 0 else false</returns>
-        public static bool ToBool(this char i)
+        public static bool ToBool(this char c)
         {
-            return i == '0' ? false : true;
+            return c == '0' ? false : true;
         }
 
         #endregion
