@@ -276,7 +276,7 @@ namespace SylaLio {
 		}
 		
 		public static float Truncate(this float f, int pow=2){
-			return Mathf.Floor(f*Mathf.Pow(10f,(float)pow))/Mathf.Pow(10f,(float)pow);
+			return Mathf.Floor(f*Mathf.Pow(10f,pow))/Mathf.Pow(10f,pow);
 		}
 		
 		public static float Truncate(this float f, MathApprox approx, float _decimal=0.01f){
@@ -287,7 +287,7 @@ namespace SylaLio {
 			if(pow<=0){
 				return f.Approx(approx);
 			}
-			return (f*Mathf.Pow(10f,(float)pow)).Approx(approx)/Mathf.Pow(10f,(float)pow);
+			return (f*Mathf.Pow(10f,pow)).Approx(approx)/Mathf.Pow(10f,pow);
 		}
 		
 		public static float Ceil(this float i){
@@ -319,7 +319,7 @@ namespace SylaLio {
 		}
 		
 		public static int Sign(this int i){
-			return (int)Mathf.Sign((float)i);
+			return (int)Mathf.Sign(i);
 		}
 
 		public static float Gap(this float a, float b){

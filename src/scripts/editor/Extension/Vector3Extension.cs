@@ -195,7 +195,7 @@ namespace SylaLio
                 return false;
             }
 
-            float SubAddPrecision = (start - end).magnitude / (((float) resolution) * 1.5f);
+            float SubAddPrecision = (start - end).magnitude / (resolution * 1.5f);
             float step = 1f / ((float) resolution + 1);
             for (float i = step / 2f; i < 1; i += step) {
                 if ((pos - Vector3.Lerp(start , end , i)).magnitude < SubAddPrecision) {
@@ -209,7 +209,7 @@ namespace SylaLio
                 return false;
             }
 
-            float SubAddPrecision = (start - end).magnitude / (((float) resolution) * 1.5f);
+            float SubAddPrecision = (start - end).magnitude / (resolution * 1.5f);
             float step = 1f / ((float) resolution + 1);
             for (float i = step / 2f; i < 1; i += step) {
                 if ((pos - Vector2.Lerp(start , end , i)).magnitude < SubAddPrecision) {
