@@ -51,11 +51,9 @@ namespace SylaLio
             if (c == null)
             {
 
-                Color c1 = Color.white;
         
                 return;
             }
-            Color c2 = c.Value;
             
         }
         public static void DrawCircle(Vector3 center, float radius, DirectionAxis axis, Color? c = null, int resolution = 16)
@@ -64,12 +62,10 @@ namespace SylaLio
             if (c == null)
             {
 
-                Color c1 = Color.white;
                
             }
             else
             {
-                Color c2 = c.Value;
                 
             }
             for (float j = 0; j <= 360; j += 360f / resolution)
@@ -81,7 +77,7 @@ namespace SylaLio
 
         public static void DrawBox(Vector3 origin, Vector3 halfExtents, Quaternion orientation, Color? c = null)
         {
-            Color color = c ?? Color.white; ;
+            Color color = c ?? Color.white;
             DrawBox(new Box(origin, halfExtents, orientation), color);
         }
         public static void DrawBox(Box box, Color? color = null)

@@ -9,7 +9,7 @@ namespace SylaLio
 
         private void OnDestroy()
         {
-            this.onEvent.Invoke(); ;
+            this.onEvent.Invoke();
         }
     }
 }
