@@ -195,10 +195,10 @@ namespace SylaLio
                 return false;
             }
 
-            float SubAddPrecision = (start - end).magnitude / (resolution * 1.5f);
+            float tolerance = (start - end).magnitude / (resolution * 1.5f);
             float step = 1f / ((float) resolution + 1);
             for (float i = step / 2f; i < 1; i += step) {
-                if ((pos - Vector3.Lerp(start , end , i)).magnitude < SubAddPrecision) {
+                if ((pos - Vector3.Lerp(start , end , i)).magnitude < tolerance) {
                     return true;
                 }
             }
@@ -209,10 +209,10 @@ namespace SylaLio
                 return false;
             }
 
-            float SubAddPrecision = (start - end).magnitude / (resolution * 1.5f);
+            float tolerance = (start - end).magnitude / (resolution * 1.5f);
             float step = 1f / ((float) resolution + 1);
             for (float i = step / 2f; i < 1; i += step) {
-                if ((pos - Vector2.Lerp(start , end , i)).magnitude < SubAddPrecision) {
+                if ((pos - Vector2.Lerp(start , end , i)).magnitude < tolerance) {
                     return true;
                 }
             }
