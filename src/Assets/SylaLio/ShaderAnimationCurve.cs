@@ -32,9 +32,8 @@ namespace SylaLio
                 deltaAdd = 0;
             }
 
-            foreach (var g in randomize)
+            foreach (var el in randomize)
             {
-                ShaderRandomElement el = g;
                 if (el.curve != null && el.curve.keys != null && el.curve.keys.Length > 0)
                 {
                     material.SetFloat(el.parameter, el.range.x + (el.range.y - el.range.x) * el.curve.Evaluate(Random.Range(0f, 1f)));
