@@ -32,12 +32,12 @@ namespace SylaLio
             List<int> tris = new List<int>();
             List<Color> colors = new List<Color>();
 
-            foreach (Vector2Int dir in ranges)
+            foreach (Vector2Int range in ranges)
             {
 
 
-                int min = maths.Min(dir.x, dir.y);
-                int max = maths.Max(dir.x, dir.y);
+                int min = maths.Min(range.x, range.y);
+                int max = maths.Max(range.x, range.y);
                 float currentAngle = min;
                 poses.Add(currentAngle.ToVectorRot(axis) * minD);
                 colors.Add(c);
