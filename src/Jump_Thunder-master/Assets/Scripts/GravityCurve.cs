@@ -14,9 +14,9 @@ public struct GravityCurve
         this.dir = dir;
     }
 
-    public Vector3 SampleCurve(float d)
+    public Vector3 SampleCurve(float t)
     {
-        return (o + dir * d + 0.5f * Physics2D.gravity * d * d);
+        return (o + dir * t + 0.5f * Physics2D.gravity * t * t);
     }
 
     public RaycastHit2D GetTrajectory(ref List<Vector3> points, out GravityCurve endGC , out float endTime, JumperLine jumper, float velM)

@@ -7,7 +7,7 @@ using SylaLio;
 [ExecuteInEditMode]
 public class JumperRigidbody : MonoBehaviour
 {
-    private Rigidbody2D r;
+    private Rigidbody2D rb;
 
     public LineRenderer lr;
 
@@ -24,7 +24,7 @@ public class JumperRigidbody : MonoBehaviour
 
     protected void Awake()
     {
-        r = GetComponent<Rigidbody2D>();
+        rb = GetComponent<Rigidbody2D>();
     }
 
     protected bool HandleDir()
@@ -55,7 +55,7 @@ public class JumperRigidbody : MonoBehaviour
             lr.SetPositionsList(points);
             if (Input.GetMouseButtonUp(0))
             {
-                r.velocity = direction;
+                rb.velocity = direction;
             }
         }
     }
