@@ -64,16 +64,16 @@ namespace SylaLio {
 			Vector3 target=_camera.ScreenToWorldPoint(Input.mousePosition);		//Screen position to world position
 			target.z=0;	//for 2D purpose only
 			Vector3 dir=(target-transform.position).normalized;	//Direction is difference of 2 vectors normalized
-			float _maxDist=maxDist*(target-transform.position).magnitude;
+			float remainingDist=maxDist*(target-transform.position).magnitude;
 		points=new List<Vector3>();		//Linerenderer points is a list
 		points.Add(transform.position);	//Beginning point is player
 		bool startInColliders=Physics2D.queriesStartInColliders;
 		Physics2D.queriesStartInColliders=false;	//Colliders the circle starts in (the player's own, a wall it touches) are not hit
-		while(_maxDist>0 && Physics2D.CircleCast(pos, radius, dir, _maxDist, lm).collider!=null){		//Cast a circle of the given radius while there is distance left and something is hit
-			RaycastHit2D hit=Physics2D.CircleCast(pos, radius, dir, _maxDist, lm);		//Info about the hit: collider, point, normal, centroid
+		while(remainingDist>0 && Physics2D.CircleCast(pos, radius, dir, remainingDist, lm).collider!=null){		//Cast a circle of the given radius while there is distance left and something is hit
+			RaycastHit2D hit=Physics2D.CircleCast(pos, radius, dir, remainingDist, lm);		//Info about the hit: collider, point, normal, centroid
 			points.Add((useCentroids||Input.GetMouseButtonDown(0))?hit.centroid:hit.point);//Centroid of the cast when centroids are used or the mouse button is pressed, else the exact hit point
 			dir=Vector2.Reflect(dir,hit.normal);		//Reflect the direction on the normal of the hit
-			_maxDist-=((Vector2)pos-hit.centroid).magnitude;		//Remaining distance, reduced by the distance travelled to the centroid
+			remainingDist-=((Vector2)pos-hit.centroid).magnitude;		//Remaining distance, reduced by the distance travelled to the centroid
 			pos=hit.centroid+hit.normal*.01f;	//Continue casting from the centroid, pushed slightly along the hit normal
 		}
 		Physics2D.queriesStartInColliders=startInColliders;
@@ -86,14 +86,14 @@ namespace SylaLio {
 	public float GetPoints(float distance, out Vector3 p1, out Vector3 p2){
 		// get the current index and the next index
 		float totalDistance=0;		//Distance travelled along the points
-		float tt=0;		//previous distance travelled = 0 at first
+		float prevDistance=0;		//previous distance travelled = 0 at first
 		for(int i=1; i<points.Count; i++){		//for all points you hit
-			tt=totalDistance;		//total travelled distance on previous point
+			prevDistance=totalDistance;		//total travelled distance on previous point
 			totalDistance+=Vector3.Distance(points[i-1], points[i]);		// add the distance between the previous and the current point
 			if(totalDistance>distance){				//if distance already travelled is > than the requested distance
 				p1=points[i-1];						// Output result data
 				p2=points[i];						// Point 1
-				return maths.RemapClamped(distance,tt,totalDistance,0,1);
+				return maths.RemapClamped(distance,prevDistance,totalDistance,0,1);
 			}
 			//if this index is bigger than the distance, we get the previous index as p1 and this index as p2, as to calculate how far are we from the next vertex
 		}if(points!=null && points.Count>0){	//If few points, set p1 and p2 as the last point
@@ -106,8 +106,8 @@ namespace SylaLio {
 	public Vector3 GetPoints(float distance){
 		Vector3 p1;
 		Vector3 p2;
-		float puissance=GetPoints(distance, out p1, out p2);		//Get the points around the distance and the ratio between them
-		return Vector3.Lerp(p1,p2, puissance);		//Return Vector3, at the lerped distance 
+		float ratio=GetPoints(distance, out p1, out p2);		//Get the points around the distance and the ratio between them
+		return Vector3.Lerp(p1,p2, ratio);		//Return Vector3, at the lerped distance 
 	}
 	
 	
