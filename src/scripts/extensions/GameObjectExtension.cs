@@ -8,8 +8,8 @@ namespace SylaLio {
 			if(gameObject.GetComponent<T>()!=null){
 				gameObject.GetComponent<T>().enabled=enable;
 			}
-			foreach(Transform i in gameObject.transform){
-				EnableRecursive<T>(i.gameObject,enable);
+			foreach(Transform child in gameObject.transform){
+				EnableRecursive<T>(child.gameObject,enable);
 			}
 		}
 	}
