@@ -91,8 +91,8 @@ namespace SylaLio {
             if (animate || t < 1 || img.fillClockwise)
             {
                 t = Mathf.Clamp01(t + Time.deltaTime / time * (animate ? 1f : 2.5f));
-                float _a = img.fillClockwise ? t : 1f - t;
-                img.fillAmount = inverse ? 1f - Easer.Ease(_a, EaseType.InOut, EaseFunc.Quart) : Easer.Ease(_a, EaseType.InOut, EaseFunc.Quart);
+                float fill = img.fillClockwise ? t : 1f - t;
+                img.fillAmount = inverse ? 1f - Easer.Ease(fill, EaseType.InOut, EaseFunc.Quart) : Easer.Ease(fill, EaseType.InOut, EaseFunc.Quart);
             }
         
         }
